@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DataRow : Dictionary<string, object>
+{
+    public new object this[string column]
+    {
+        get
+        {
+            if (this.ContainsKey(column))
+            {
+                return base[column];
+            }
+            return null;
+        }
+        set
+        {
+            if (this.ContainsKey(column))
+            {
+                base[column] = value;
+            }
+            else
+            {
+                this.Add(column, value);
+            }
+        }
+    }
+
+}
+
+public class DataTable
+{
+    public DataTable()
+    {
+        Columns = new List<string>();
+        Rows = new List<DataRow>();
+    }
+
+    public List<string> Columns { get; set; }
+    public List<DataRow> Rows { get; set; }
+
+    public DataRow this[int row]
+    {
+        get { return Rows[row]; }
+    }
+
+    public void AddRow(object[] values)
+    {
+        if (values.Length != Columns.Count)
+        {
+            throw new IndexOutOfRangeException("The number of values in the row must match the number of column");
+        }
+        var dataRow = new DataRow();
+        for (int i = 0; i < values.Length; i++)
+        {
+            dataRow[Columns[i]] = values[i];
+        }
+
+        Rows.Add(dataRow);
+    }
+
+}

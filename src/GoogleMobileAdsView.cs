@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GoogleMobileAdsView : MonoBehaviour {
+
+    void Start() {
+        
+    }
+
+    void Awake()
+    {
+    }
+
+    void OnGUI() {
+      
+    }
+    
+}

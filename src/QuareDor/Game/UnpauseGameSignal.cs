@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace QuareDor.Game
+{
+	public class UnpauseGameSignal : Signal {}
+}
