@@ -4,6 +4,7 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.command.api;
 using QuareDor.Menu;
+using QuareDor.UI;
 
 namespace QuareDor.Main {
 	public class MainContext : SignalContext {
@@ -24,8 +25,17 @@ namespace QuareDor.Main {
 			mediationBinder.Bind<MainView>()
 				.To<MainMediator>();
 
-			mediationBinder.Bind<GameMenuInterfaceView>()
+			mediationBinder.Bind<LevelSelectorGUI>()
 				.To<GameMenuInterfaceMediator>();
+
+			mediationBinder.Bind<UIView>()
+				.To<UIMediator>();
+
+			mediationBinder.Bind<UiPopUpView>()
+				.To<UiPopUpMediator>();
+
+			mediationBinder.Bind<TouchControlsView>()
+				.To<TouchControlsMediator>();
 
 			// INJECTIONS
 			injectionBinder.Bind<IGameModel>()
@@ -50,6 +60,16 @@ namespace QuareDor.Main {
 
 			injectionBinder.Bind<ICollectablesModel>()
 				.To<CollectablesModel>()
+				.CrossContext()
+				.ToSingleton();
+
+			injectionBinder.Bind<ICommonConfig>()
+				.To<CommonConfig>()
+				.CrossContext()
+				.ToSingleton();
+
+			injectionBinder.Bind<IScreenUtil>()
+				.To<ScreenUtil>()
 				.CrossContext()
 				.ToSingleton();
 
@@ -99,6 +119,10 @@ namespace QuareDor.Main {
 				.ToSingleton();
 			
 			injectionBinder.Bind<GlobalUIStatusSignal>()
+				.CrossContext()
+				.ToSingleton();
+
+			injectionBinder.Bind<GameStatusSignal>()
 				.CrossContext()
 				.ToSingleton();
 		}

@@ -1,0 +1,8 @@
+namespace QuareDor.Game
+{
+	public enum AiType
+	{
+		PLAYER,
+		NPC
+	}
+}

@@ -1,0 +1,7 @@
+namespace QuareDor
+{
+	public class GameModel : IGameModel
+	{
+		public string loadedLevelPath { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+using strange.extensions.signal.impl;
+
+namespace QuareDor
+{
+	/// <summary>
+	/// Parameterless; pauses the running level.
+	/// </summary>
+	public class GlobalPauseGameSignal : Signal {}
+}

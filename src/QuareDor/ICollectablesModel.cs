@@ -1,0 +1,8 @@
+namespace QuareDor
+{
+	public interface ICollectablesModel
+	{
+		int goldCollectablesCount { get; set; }
+		int diamondCollectablesCount { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuareDor
+{
+	/// <summary>
+	/// The player's movement input of this frame as GameInputEvent flags.
+	/// </summary>
+	public interface IInput
+	{
+		int GetInput();
+	}
+}

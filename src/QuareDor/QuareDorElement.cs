@@ -1,0 +1,10 @@
+namespace QuareDor
+{
+	/// <summary>
+	/// Names of the named bindings the contexts share.
+	/// </summary>
+	public enum QuareDorElement
+	{
+		GAME_CAMERA
+	}
+}

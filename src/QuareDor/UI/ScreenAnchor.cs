@@ -1,0 +1,10 @@
+namespace QuareDor.UI
+{
+	public enum ScreenAnchor
+	{
+		LEFT,
+		RIGHT,
+		TOP,
+		BOTTOM
+	}
+}

@@ -1,0 +1,19 @@
+namespace QuareDor.UI
+{
+	public enum UIState
+	{
+		MENU,
+		GAME,
+		PAUSE_MENU,
+		RESUME,
+		PAUSE_SHOP,
+		LEVEL_COMPLETED,
+		LEVEL_FAILED,
+		ERROR,
+		SUCCESS,
+		TUTORIAL,
+		TUTORIAL_COLLECTABLE,
+		EVERYPLAY,
+		HELP
+	}
+}

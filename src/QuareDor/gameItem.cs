@@ -1,0 +1,12 @@
+namespace QuareDor
+{
+	public enum gameItem
+	{
+		Power,
+		Flame,
+		Bomb,
+		Speed,
+		Gold,
+		Diamond
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The background music object a scene hands to MainView.
+/// </summary>
+public class bgm : MonoBehaviour {
+}

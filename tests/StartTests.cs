@@ -1,0 +1,42 @@
+using GooglePlayGames;
+using OnePF;
+using QuareDor;
+using QuareDor.Main;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class StartTests : Stage
+{
+	[Fact]
+	public void MainRootBindsTheMainContextAndAsksForTheLoadingScene()
+	{
+		GameObject main = StartMain();
+
+		Assert.Contains("Warning: Unity Ads not supported on this platform", Host.log);
+		Assert.Equal("dl_gold_pack1", OpenIAB.skuMap["gold_pack1"][OpenIAB_Android.STORE_AMAZON]);
+		Assert.Equal("YOUR_SAMSUNG_ITEM_GROUP_ID/tnt", OpenIAB.skuMap["tnt"][OpenIAB_Android.STORE_SAMSUNG]);
+		Assert.IsType<PlayGamesPlatform>(Social.Active);
+		Assert.Same(main.GetComponentInChildren<Camera>(), Main.GetInstance<Camera>(QuareDorElement.GAME_CAMERA));
+		Assert.Same(Main.GetInstance<IGameModel>(), Main.GetInstance<IGameModel>());
+		Assert.NotNull(main.GetComponent<MainMediator>());
+		Assert.Equal(new[] { "LoadingScene" }, Host.scenes);
+		Assert.Equal(LoaderData.Scenes.FIRST_LOADING, LoaderData.scenesToLoad);
+		Host.Frame();
+		Assert.True(main, "MainView keeps the main object across the scene load");
+		NoExceptions();
+	}
+
+	[Fact]
+	public void AdsAreSetUpLiveWhereThePlatformSupportsThem()
+	{
+		Application.platform = RuntimePlatform.Android;
+
+		StartMain();
+
+		Assert.Equal("YOUR_UNITY_ADS_GAME_ID", Advertisement.gameId);
+		Assert.False(Advertisement.testMode);
+		Assert.True(Advertisement.allowPrecache);
+		Assert.DoesNotContain("Warning: Unity Ads not supported on this platform", Host.log);
+	}
+}
