@@ -22,6 +22,7 @@ public abstract class Stage
 		GameWorldLevel.currentWorldLevel = string.Empty;
 		GameWorldLevel.power = 1;
 		Score.score = 0;
+		LoaderData.scenesToLoad = LoaderData.Scenes.MENU;
 	}
 
 	protected static InjectionBinder Main

@@ -62,11 +62,7 @@ namespace QuareDor.UI
 			case UIState.GAME:
 				break;
 				
-			// GAME is dispatched before the buttons are drawn. Because OnGUI runs several times
-			// per frame, this state can end before a button is clicked.
 			case UIState.PAUSE_MENU:
-				changeUIStateSignal.Dispatch(UIState.GAME);
-								
 				if (GUI.Button(screenUtil.GetScreenRect(0.85f, 0f, 0.15f, 0.1f), "Resume Game")) {
 					gameActionSignal.Dispatch(PushButton.UNPAUSE_GAME, null);
 				}
