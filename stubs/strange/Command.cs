@@ -3,6 +3,7 @@
 // cross-context signal runs the commands wherever it is dispatched.
 using System;
 using System.Collections.Generic;
+using strange.extensions;
 using strange.extensions.context.impl;
 using strange.extensions.signal.impl;
 
@@ -20,18 +21,6 @@ namespace strange.extensions.command.api
 {
 	using strange.extensions.command.impl;
 
-	public class CommandBinding
-	{
-		internal readonly List<Type> commands = new List<Type>();
-
-		/// <summary>Adds a command; they run in the order added.</summary>
-		public CommandBinding To<T>() where T : Command
-		{
-			commands.Add(typeof(T));
-			return this;
-		}
-	}
-
 	public class CommandBinder
 	{
 		private readonly Context context;
@@ -42,24 +31,24 @@ namespace strange.extensions.command.api
 			this.context = context;
 		}
 
-		public CommandBinding Bind<T>() where T : BaseSignal
+		public TypeBinding<Command> Bind<T>() where T : BaseSignal
 		{
 			if (context.injectionBinder.Find(typeof(T), null) == null)
 			{
 				context.injectionBinder.Bind<T>().ToSingleton();
 			}
 			BaseSignal signal = context.injectionBinder.GetInstance<T>();
-			CommandBinding binding = new CommandBinding();
+			TypeBinding<Command> binding = new TypeBinding<Command>();
 			Action<object[]> run = payload => Run(binding, payload);
 			signal.commandListeners.Add(run);
 			listeners.Add(new KeyValuePair<BaseSignal, Action<object[]>>(signal, run));
 			return binding;
 		}
 
-		/// <summary>Each command is new, injected with the payload values by type, then executed.</summary>
-		private void Run(CommandBinding binding, object[] payload)
+		/// <summary>The commands run in the order bound; each is new, injected with the payload values by type, then executed.</summary>
+		private void Run(TypeBinding<Command> binding, object[] payload)
 		{
-			foreach (Type type in binding.commands)
+			foreach (Type type in binding.types)
 			{
 				Command command = (Command)Activator.CreateInstance(type);
 				context.injectionBinder.Inject(command, payload);

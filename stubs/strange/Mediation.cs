@@ -1,8 +1,24 @@
-// StrangeIoC replacement (not the library): views, mediators and the binder that pairs them.
+// StrangeIoC replacement (not the library): views, mediators, the binder that pairs them, and the list of
+// types that the command and mediation bindings both hand back.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.context.impl;
+
+namespace strange.extensions
+{
+	/// <summary>The types a binding leads to, in the order added.</summary>
+	public class TypeBinding<TBase>
+	{
+		internal readonly List<Type> types = new List<Type>();
+
+		public TypeBinding<TBase> To<T>() where T : TBase
+		{
+			types.Add(typeof(T));
+			return this;
+		}
+	}
+}
 
 namespace strange.extensions.mediation.impl
 {
@@ -42,32 +58,21 @@ namespace strange.extensions.mediation.impl
 		}
 	}
 
-	public class MediationBinding
-	{
-		internal readonly List<Type> mediators = new List<Type>();
-
-		public MediationBinding To<T>() where T : Mediator
-		{
-			mediators.Add(typeof(T));
-			return this;
-		}
-	}
-
 	public class MediationBinder
 	{
-		private readonly Dictionary<Type, MediationBinding> bindings = new Dictionary<Type, MediationBinding>();
+		private readonly Dictionary<Type, TypeBinding<Mediator>> bindings = new Dictionary<Type, TypeBinding<Mediator>>();
 
-		public MediationBinding Bind<T>() where T : View
+		public TypeBinding<Mediator> Bind<T>() where T : View
 		{
-			MediationBinding binding = new MediationBinding();
+			TypeBinding<Mediator> binding = new TypeBinding<Mediator>();
 			bindings[typeof(T)] = binding;
 			return binding;
 		}
 
 		internal IEnumerable<Type> MediatorsOf(Type viewType)
 		{
-			MediationBinding binding;
-			return bindings.TryGetValue(viewType, out binding) ? binding.mediators : new List<Type>();
+			TypeBinding<Mediator> binding;
+			return bindings.TryGetValue(viewType, out binding) ? binding.types : new List<Type>();
 		}
 	}
 }
