@@ -11,8 +11,6 @@ public class CoroutineNode
 	internal readonly Stack<IEnumerator> fibers = new Stack<IEnumerator>();
 	internal int waitForFrame = int.MinValue;
 	internal float waitForTime = float.MinValue;
-
-	public bool finished { get; internal set; }
 }
 
 public class CoroutineScheduler
@@ -76,7 +74,6 @@ public class CoroutineScheduler
 			}
 			return;
 		}
-		coroutine.finished = true;
 		coroutines.Remove(coroutine);
 	}
 }

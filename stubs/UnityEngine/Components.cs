@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60;
 		public float nearClipPlane = 0.3f;
-		public bool orthographic;
-		public float orthographicSize = 5;
 
 		/// <summary>The first enabled camera in the scene tagged MainCamera.</summary>
 		public static Camera main
@@ -26,17 +24,13 @@ namespace UnityEngine
 		/// <summary>x and y are viewport fractions, z the distance along the camera's forward.</summary>
 		public Vector3 ViewportToWorldPoint(Vector3 position)
 		{
-			float halfHeight = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
+			float halfHeight = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * position.z;
 			Vector3 local = new Vector3((position.x * 2 - 1) * halfHeight * aspect, (position.y * 2 - 1) * halfHeight, position.z);
 			return transform.position + transform.rotation * local;
 		}
 
 		public Ray ViewportPointToRay(Vector3 position)
 		{
-			if (orthographic)
-			{
-				return new Ray(ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane)), transform.forward);
-			}
 			return new Ray(transform.position, ViewportToWorldPoint(new Vector3(position.x, position.y, 1)) - transform.position);
 		}
 	}
@@ -67,7 +61,6 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		private Material shared;
-		public bool enabled = true;
 
 		public Material material
 		{

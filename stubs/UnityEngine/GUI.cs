@@ -96,11 +96,6 @@ namespace UnityEngine
 			Shown(text, null);
 		}
 
-		public static bool Toggle(Rect position, bool value, string text)
-		{
-			return Pressed(text, null) ? !value : value;
-		}
-
 		public static void DrawTexture(Rect position, Texture image)
 		{
 		}

@@ -36,7 +36,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
 		Alpha1,
 		Alpha2,
@@ -49,7 +48,6 @@ namespace UnityEngine
 	{
 		Began,
 		Moved,
-		Stationary,
 		Ended,
 		Canceled
 	}
@@ -168,8 +166,6 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor,
-		OSXPlayer,
 		WindowsPlayer,
 		WindowsWebPlayer,
 		WindowsEditor,
@@ -188,8 +184,7 @@ namespace UnityEngine
 		Japanese,
 		Portuguese,
 		Slovak,
-		Spanish,
-		Unknown
+		Spanish
 	}
 
 	public static class SystemInfo
@@ -228,17 +223,23 @@ namespace UnityEngine
 			Host.quit = true;
 		}
 
+		/// <summary>Each reset gets a new temporary data folder; the one the last reset made is removed.</summary>
 		internal static void Reset()
 		{
 			platform = RuntimePlatform.LinuxPlayer;
 			systemLanguage = SystemLanguage.English;
-			persistentDataPath = Directory.CreateTempSubdirectory("persistent").FullName;
+			if (temporaryDataPath != null)
+			{
+				Directory.Delete(temporaryDataPath, true);
+			}
+			persistentDataPath = temporaryDataPath = Directory.CreateTempSubdirectory("persistent").FullName;
 		}
+
+		private static string temporaryDataPath;
 	}
 
 	public static class Debug
 	{
-		public static void Log(object message) { Host.log.Add("Log: " + message); }
 		public static void LogWarning(object message) { Host.log.Add("Warning: " + message); }
 		public static void LogError(object message) { Host.log.Add("Error: " + message); }
 		public static void LogException(Exception exception) { Host.log.Add("Exception: " + exception); }

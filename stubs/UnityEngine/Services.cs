@@ -236,10 +236,7 @@ namespace UnityEngine.Advertisements
 		public enum DebugLevel
 		{
 			NONE,
-			ERROR,
-			WARNING,
-			INFO,
-			DEBUG
+			ERROR
 		}
 
 		public static bool allowPrecache;
