@@ -20,6 +20,8 @@ public class StartTests : Stage
 		Assert.Same(main.GetComponentInChildren<Camera>(), Main.GetInstance<Camera>(QuareDorElement.GAME_CAMERA));
 		Assert.Same(Main.GetInstance<IGameModel>(), Main.GetInstance<IGameModel>());
 		Assert.NotNull(main.GetComponent<MainMediator>());
+		Assert.Equal("0-0", Player("level_completed"));
+		Assert.Equal("0", Player("giftUsed"));
 		Assert.Equal(new[] { "LoadingScene" }, Host.scenes);
 		Assert.Equal(LoaderData.Scenes.FIRST_LOADING, LoaderData.scenesToLoad);
 		Host.Frame();
