@@ -31,7 +31,7 @@ public class GameTests : Stage
 
 	private Transform Holder(GameElement holder)
 	{
-		return game.GetInstance<GameObject>(holder).transform;
+		return ((GameObject)game.GetInstance(typeof(GameObject), holder)).transform;
 	}
 
 	private List<Vector3> Waypoints()
@@ -53,7 +53,7 @@ public class GameTests : Stage
 		Assert.Equal("LEVEL", level.gameObject.name);
 		Assert.Equal(13, level.childCount);
 		Assert.Equal(9, level.FindChildrenByTag("Floor").Count);
-		Assert.Equal(1, level.FindChildrenByTag("UnDestroyableCube").Count);
+		Assert.Single(level.FindChildrenByTag("UnDestroyableCube"));
 		Assert.Equal(1, level.FindChildrenByTag("DestroyableCube").Single().GetComponent<DestroyableCubeView>().HP);
 		BombView bomb = level.FindChildrenByTag("Bomb").Single().GetComponent<BombView>();
 		Assert.Equal(new Vector3(0, 0, 2), bomb.transform.position);
@@ -212,13 +212,13 @@ public class GameTests : Stage
 		PlayLevel("0-0");
 		ICustomInput input = game.GetInstance<ICustomInput>();
 
-		Input.mousePosition = new Vector3(100, 200);
+		Input.mousePosition = new Vector3(100, 200, 0);
 		Input.SetMouseButton(0, true);
 		Host.Frame();
 		Assert.Equal(1, input.touchCount);
 		Assert.Equal(TouchPhase.Began, input.GetTouch(0).phase);
 
-		Input.mousePosition = new Vector3(100, 400);
+		Input.mousePosition = new Vector3(100, 400, 0);
 		Host.Frame();
 		Assert.Equal(TouchPhase.Moved, input.GetTouch(0).phase);
 		Assert.Equal(0.25f, input.GetTouch(0).distanceRelative, 3);

@@ -163,7 +163,7 @@ public class InterfaceTests : Stage
 	}
 
 	[Fact]
-	public void TutorialsPauseTheGameAndShowTheLevelsImage()
+	public void TutorialsPauseTheGameAndShowTheirWindowUntilTheGameGoesOn()
 	{
 		Popups();
 		GameWorldLevel.currentWorldLevel = "0-1";

@@ -40,7 +40,7 @@ public class MenuTests : Stage
 		GameObject marker = new GameObject("Marker" + index);
 		marker.transform.position = new Vector3(0, 0, 2 * index);
 		marker.AddComponent<MeshRenderer>();
-		marker.AddComponent<BoxCollider>();
+		marker.AddComponent<Collider>();
 		if (index == 1 || index == 2)
 		{
 			marker.AddComponent<MenuTutorialView>();
@@ -282,6 +282,8 @@ public class MenuTests : Stage
 		SavePlayer("100", "2", "0-0", giftUsed);
 		Menu();
 
+		Assert.Contains(" 100", GUI.drawn);
 		Assert.DoesNotContain("Get gift!", GUI.drawn);
+		NoExceptions();
 	}
 }

@@ -93,6 +93,8 @@ public class ServicesTests : Stage
 		GameCenterManager center = GameCenterManager.Instance;
 		string shop = GameCenterManager.Achievements.VisitShop;
 		Assert.False(center.ReportAchievementProgress(shop, 50));
+		center.ResetAchievements();
+		Assert.DoesNotContain("LoadAchievements", Local.calls);
 		center.ShowAchievementUI();
 		Host.Frame();
 		Assert.True(center.Authenticated());
@@ -107,7 +109,7 @@ public class ServicesTests : Stage
 		center.PostScore(300, 9);
 		center.ShowLeaderboardUI();
 
-		Assert.Equal(new[] { "ReportProgress dl_ach_shopwindow 50", "ReportProgress dl_ach_shopwindow 75", "ReportProgress dl_ach_shopwindow 100",
+		Assert.Equal(new[] { "ResetAllAchievements", "ReportProgress dl_ach_shopwindow 50", "ReportProgress dl_ach_shopwindow 75", "ReportProgress dl_ach_shopwindow 100",
 			"ResetAllAchievements", "ReportProgress dl_ach_shopwindow 10", "ReportScore dl_lb_boss01 300", "ShowLeaderboardUI" },
 			Local.calls.Where(c => c != "Authenticate" && c != "LoadAchievements" && !c.Contains("Banner")));
 	}

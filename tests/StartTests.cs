@@ -17,7 +17,7 @@ public class StartTests : Stage
 		Assert.Equal("dl_gold_pack1", OpenIAB.skuMap["gold_pack1"][OpenIAB_Android.STORE_AMAZON]);
 		Assert.Equal("YOUR_SAMSUNG_ITEM_GROUP_ID/tnt", OpenIAB.skuMap["tnt"][OpenIAB_Android.STORE_SAMSUNG]);
 		Assert.IsType<PlayGamesPlatform>(Social.Active);
-		Assert.Same(main.GetComponentInChildren<Camera>(), Main.GetInstance<Camera>(QuareDorElement.GAME_CAMERA));
+		Assert.Same(main.GetComponentInChildren<Camera>(), Main.GetInstance(typeof(Camera), QuareDorElement.GAME_CAMERA));
 		Assert.Same(Main.GetInstance<IGameModel>(), Main.GetInstance<IGameModel>());
 		Assert.NotNull(main.GetComponent<MainMediator>());
 		Assert.Equal("0-0", Player("level_completed"));

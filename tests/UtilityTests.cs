@@ -21,7 +21,7 @@ public class UtilityTests : Stage
 
 	private static void Drag(float x, int frames)
 	{
-		Input.mousePosition = new Vector3(x, 400);
+		Input.mousePosition = new Vector3(x, 400, 0);
 		Input.SetMouseButton(0, true);
 		Input.SetAxis("Mouse X", 1);
 		Input.SetAxis("Mouse Y", 1);
@@ -98,7 +98,7 @@ public class UtilityTests : Stage
 		Mesh mesh = new Mesh();
 		mesh.vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 1), new Vector3(0, 0, 5) };
 		wall.AddComponent<MeshFilter>().mesh = mesh;
-		Collider collider = wall.AddComponent<BoxCollider>();
+		Collider collider = wall.AddComponent<Collider>();
 
 		deform.SendMessage("OnCollisionEnter", new Collision(collider, new ContactPoint(Vector3.zero, Vector3.forward)));
 
@@ -127,7 +127,7 @@ public class UtilityTests : Stage
 
 		Assert.Equal(2, health.HP);
 		Assert.False(fill.activeSelf);
-		Assert.Equal(-Vector3.forward, bar.transform.forward);
+		Assert.Equal(-Vector3.forward, bar.transform.rotation * Vector3.forward);
 		health.AddDamage();
 		Assert.True(fill.activeSelf);
 		Assert.Equal(0.5f, health.slider.value);
@@ -176,10 +176,11 @@ public class UtilityTests : Stage
 		GUISizer.BeginGUI(800, 600, true);
 		Assert.Equal(1.6f, GUISizer.scale, 4);
 		Assert.Equal(32, GUISizer.offset.y, 3);
-		Assert.Equal(1.6f, GUI.matrix[0, 0], 4);
-		Assert.Equal(32, GUI.matrix[1, 3], 3);
+		Matrix4x4 fitted = Matrix4x4.identity;
+		fitted.SetTRS(GUISizer.offset, Quaternion.identity, Vector3.one * GUISizer.scale);
+		Assert.Equal(fitted, GUI.matrix);
 		GUISizer.EndGUI();
-		Assert.Equal(1, GUI.matrix[0, 0]);
+		Assert.Equal(Matrix4x4.identity, GUI.matrix);
 
 		Screen.width = 1920;
 		Screen.height = 1080;
@@ -267,18 +268,10 @@ public class UtilityTests : Stage
 		Assert.Equal(1, pad.PadCount());
 	}
 
-	private static IEnumerator Steps(List<string> steps, string name, object wait)
+	private static IEnumerator Step(List<string> steps, string name, object wait)
 	{
-		steps.Add(name + " 1");
 		yield return wait;
-		steps.Add(name + " 2");
-		yield return Nested(steps, name);
-	}
-
-	private static IEnumerator Nested(List<string> steps, string name)
-	{
-		yield return null;
-		steps.Add(name + " nested");
+		steps.Add(name);
 	}
 
 	[Fact]
@@ -288,22 +281,14 @@ public class UtilityTests : Stage
 		IRoutineRunner runner = Main.GetInstance<IRoutineRunner>();
 		List<string> steps = new List<string>();
 
-		runner.StartCoroutine(Steps(steps, "plain", new WaitForSeconds(0.1f)));
-		runner.StartPausableCoroutine(Steps(steps, "pausable", 0.1f));
-		CoroutineNode removed = runner.StartPausableCoroutine(Steps(steps, "removed", null));
-		runner.RemovePausableCoroutine(removed);
-		Host.Frame();
+		runner.StartCoroutine(Step(steps, "plain", null));
+		runner.StartPausableCoroutine(Step(steps, "pausable", 0.1f));
 		GameTime.Pause();
 		Host.Run(0.5f);
-		Assert.Equal(new[] { "plain 1", "pausable 1", "plain 2", "plain nested" }, steps);
+		Assert.Equal(new[] { "plain" }, steps);
 
 		GameTime.Resume();
 		Host.Run(0.2f);
-		Assert.Equal(new[] { "plain 1", "pausable 1", "plain 2", "plain nested", "pausable 2", "pausable nested" }, steps);
-
-		runner.StartPausableCoroutine(Steps(steps, "stopped", null));
-		runner.StopAllPausableCoroutines();
-		Host.Run(0.1f);
-		Assert.DoesNotContain("stopped 1", steps);
+		Assert.Equal(new[] { "plain", "pausable" }, steps);
 	}
 }

@@ -101,9 +101,8 @@ namespace OnePF
 
 	public static class OpenIAB
 	{
-		/// <summary>Stand-in-only: each SKU's store ids by store, and the options init was given.</summary>
+		/// <summary>Stand-in-only: each SKU's store ids by store.</summary>
 		public static readonly Dictionary<string, Dictionary<string, string>> skuMap = new Dictionary<string, Dictionary<string, string>>();
-		public static Options options;
 
 		/// <summary>Stand-in-only: the details the store reports, filled only by a test's own call.</summary>
 		public static readonly Dictionary<string, SkuDetails> storeDetails = new Dictionary<string, SkuDetails>();
@@ -119,7 +118,6 @@ namespace OnePF
 
 		public static void init(Options options)
 		{
-			OpenIAB.options = options;
 			OpenIABEventManager.BillingSupported();
 		}
 

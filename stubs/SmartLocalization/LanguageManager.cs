@@ -27,15 +27,9 @@ namespace SmartLocalization
 
 		public string LoadedLanguage { get; private set; }
 
-		/// <summary>A language without a data file is refused with an error, and the loaded one stays.</summary>
 		public void ChangeLanguage(string languageCode)
 		{
 			TextAsset data = Resources.Load("Localization/" + languageCode) as TextAsset;
-			if (data == null)
-			{
-				Debug.LogError("No language data for " + languageCode);
-				return;
-			}
 			LoadedLanguage = languageCode;
 			texts.Clear();
 			foreach (string line in data.text.Split('\n'))

@@ -1,4 +1,4 @@
-// Rating prompt stand-in (not UniRate): shows no prompt; keeps the labels and counts the calls.
+// Rating prompt stand-in (not UniRate): shows no prompt; keeps the labels and counts the events.
 public class UniRate
 {
 	private static readonly UniRate instance = new UniRate();
@@ -9,9 +9,8 @@ public class UniRate
 	public string remindButtonLabel;
 	public string cancelButtonLabel;
 
-	/// <summary>Stand-in-only: how often each call came.</summary>
+	/// <summary>Stand-in-only: how often LogEvent came.</summary>
 	public int eventCount;
-	public int promptCount;
 
 	public static UniRate Instance
 	{
@@ -25,6 +24,5 @@ public class UniRate
 
 	public void TryToPrompt()
 	{
-		promptCount++;
 	}
 }

@@ -78,10 +78,6 @@ namespace UnityEngine
 		public bool enabled = true;
 	}
 
-	public sealed class BoxCollider : Collider
-	{
-	}
-
 	public sealed class Rigidbody : Component
 	{
 		public bool freezeRotation;
@@ -136,8 +132,6 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public int width;
-		public int height;
 	}
 
 	public enum TextureFormat
@@ -150,11 +144,9 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
 
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height)
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
 		{
 		}
 

@@ -321,31 +321,14 @@ namespace UnityEngine
 			get { return children.Count; }
 		}
 
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-		}
-
 		public Transform GetChild(int index)
 		{
 			return children[index];
 		}
 
-		/// <summary>
-		/// A child by name, or by a path of names joined with '/'.
-		/// </summary>
 		public Transform Find(string name)
 		{
-			Transform found = this;
-			foreach (string part in name.Split('/'))
-			{
-				found = found.children.FirstOrDefault(c => c.gameObject.name == part);
-				if ((object)found == null)
-				{
-					return null;
-				}
-			}
-			return found;
+			return children.FirstOrDefault(c => c.gameObject.name == name);
 		}
 
 		public Transform FindChild(string name)

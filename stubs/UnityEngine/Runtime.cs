@@ -174,6 +174,7 @@ namespace UnityEngine
 		LinuxPlayer
 	}
 
+	/// <summary>The languages the project names; Italian is stand-in-only, a language it does not name.</summary>
 	public enum SystemLanguage
 	{
 		Chinese,
@@ -241,7 +242,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void LogWarning(object message) { Host.log.Add("Warning: " + message); }
-		public static void LogError(object message) { Host.log.Add("Error: " + message); }
 		public static void LogException(Exception exception) { Host.log.Add("Exception: " + exception); }
 	}
 

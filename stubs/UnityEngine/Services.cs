@@ -210,16 +210,16 @@ namespace UnityEngine.SocialPlatforms.GameCenter
 {
 	public static class GameCenterPlatform
 	{
-		/// <summary>Clears the local platform's achievements and answers true.</summary>
+		/// <summary>Clears the local platform's achievements and answers true for a signed-in user; else false.</summary>
 		public static void ResetAllAchievements(Action<bool> callback)
 		{
 			Local.calls.Add("ResetAllAchievements");
-			Local local = Social.Active as Local;
-			if (local != null)
+			bool signedIn = Social.localUser.authenticated;
+			if (signedIn)
 			{
-				local.progress.Clear();
+				((Local)Social.Active).progress.Clear();
 			}
-			callback(true);
+			callback(signedIn);
 		}
 
 		public static void ShowDefaultAchievementCompletionBanner(bool value)

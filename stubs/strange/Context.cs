@@ -19,8 +19,7 @@ namespace strange.extensions.context.api
 	[Flags]
 	public enum ContextStartupFlags
 	{
-		AUTOMATIC = 0,
-		MANUAL_LAUNCH = 1
+		AUTOMATIC = 0
 	}
 }
 
@@ -57,7 +56,7 @@ namespace strange.extensions.context.impl
 
 		/// <summary>
 		/// Binds the context view under ContextKeys.CONTEXT_VIEW, maps the bindings, registers the views
-		/// that wait for this context, then launches unless told not to.
+		/// that wait for this context, then launches.
 		/// </summary>
 		public Context(MonoBehaviour view, ContextStartupFlags flags)
 		{
@@ -77,10 +76,7 @@ namespace strange.extensions.context.impl
 			{
 				Register(waitingView);
 			}
-			if ((flags & ContextStartupFlags.MANUAL_LAUNCH) == 0)
-			{
-				Launch();
-			}
+			Launch();
 		}
 
 		protected virtual void mapBindings()

@@ -121,11 +121,6 @@ namespace strange.extensions.injector.impl
 			return (T)GetInstance(typeof(T), null);
 		}
 
-		public T GetInstance<T>(object name)
-		{
-			return (T)GetInstance(typeof(T), name);
-		}
-
 		public object GetInstance(Type type, object name)
 		{
 			InjectionBinding binding = Find(type, name);

@@ -14,17 +14,12 @@ namespace QuareDor.Api {
 			return (LevelObjectCategory)Enum.Parse(typeof(LevelObjectCategory), category);
 		}
 
-		/// <returns>The decrypted level at the Resources path.</returns>
-		public static JSONNode Load(string path) {
-			TextAsset text = Resources.Load(path) as TextAsset;
-			return JSONNode.Parse(new AnoCrypt().Decrypt(text.text));
-		}
-
 		/// <summary>
 		/// Fills the level data with the background and the items of the level at the Resources path.
 		/// </summary>
 		public static void Load(string path, ILevelData levelData) {
-			JSONNode level = Load(path);
+			TextAsset text = Resources.Load(path) as TextAsset;
+			JSONNode level = JSONNode.Parse(new AnoCrypt().Decrypt(text.text));
 			List<LevelObject> levelObjects = new List<LevelObject>();
 			foreach (JSONNode field in level["fields"].AsArray) {
 				foreach (JSONNode item in field["items"].AsArray) {

@@ -1239,8 +1239,13 @@ namespace QuareDor.Menu
             int w = int.Parse(WorldLevelExtractor.getWorldLevel(0, GameWorldLevel.currentWorldLevel));
             int l = int.Parse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel));
             string path = "worlds/" + this.commonConfig.worlds[w].folder + "/" + this.commonConfig.worlds[w].levels[l].file;
-            // Level files are stored encrypted; the helper decrypts them before parsing the JSON.
-            JSONNode j = JSONLevelHelper.Load(path);
+            TextAsset text = Resources.Load(path) as TextAsset;
+            AnoCrypt crypt = new AnoCrypt();
+            string encrypted = text.text;
+            // Level files are stored encrypted and must be decrypted before they are parsed as
+            // JSON.
+            string decrypted = crypt.Decrypt(encrypted);
+            JSONNode j = JSONNode.Parse(decrypted);
             string cat = string.Empty;
             foreach (JSONNode n in j["fields"].AsArray)
             {

@@ -10,7 +10,6 @@ namespace QuareDor.Menu
     {
         public PadController padC = new PadController();
 
-        private PopUpType type;
         private LevelSelectorGUI parent;
         private Rect rect;
         private bool music;
@@ -18,7 +17,6 @@ namespace QuareDor.Menu
 
         public PopUpGUI(PopUpType type, LevelSelectorGUI parent, Rect rect, bool music, bool sound)
         {
-            this.type = type;
             this.parent = parent;
             this.rect = rect;
             this.music = music;
@@ -28,11 +26,6 @@ namespace QuareDor.Menu
 
         public void OnGUI()
         {
-            if (this.type != PopUpType.SETTINGS)
-            {
-                return;
-            }
-
             this.padC.Update();
             GUILayout.BeginArea(this.rect);
             bool newMusic = GUILayout.Toggle(this.music, "Music");
