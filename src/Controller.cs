@@ -81,11 +81,12 @@ public class PadController
 		mPadNames = Input.GetJoystickNames();
 		GetNamesToHistory ();
 		
-		mActivePadCount = mPadNames.Length;
+		mActivePadCount = Mathf.Min(mPadNames.Length, mMAXCONTROLLERS);
 
 		// Matching uses Contains and the first hit wins, so order matters. "NYKO PLAYPAD PRO" must
 		// come before "NYKO PLAYPAD". Names containing "Gamepad", such as entries 1 and 3, must
-		// come before entry 6 or they would get the SHIELD mapping.
+		// come before entry 6 or they would get the SHIELD mapping. The empty last entry matches
+		// only an empty name; an unlisted name is read as generic, with its analogs filtered.
 		for (int i = 0; i < mActivePadCount; i++) {
 			if(mPadNames[i].Contains( mPADS[0] )) readSHIELDPAD( i );
 			else if(mPadNames[i].Contains( mPADS[1] )) readXBOX360( i );
@@ -98,7 +99,7 @@ public class PadController
 			else if(mPadNames[i].Contains( mPADS[8] )) readSHIELDPAD( i );
 			else if(mPadNames[i].Contains( mPADS[9] )) readXBOX360( i );
 			else if(mPadNames[i].Contains( mPADS[10] )) readGENERIC( i );
-			else if(mPadNames[i].Contains( mPADS[11] )) readRemote( i );
+			else if(mPadNames[i].Equals( mPADS[11] )) readRemote( i );
 			else {readGENERIC( i ); filterAnalogs( i );}
 		}
 
@@ -121,7 +122,7 @@ public class PadController
 		mPadNames = Input.GetJoystickNames();
 		GetNamesToHistory ();
 
-		mActivePadCount = mPadNames.Length;
+		mActivePadCount = Mathf.Min(mPadNames.Length, mMAXCONTROLLERS);
 		
 		// Same dispatch as in Start. Keep both chains in the same order, or a pad could be mapped
 		// one way on the first frame and another way after it.
@@ -137,7 +138,7 @@ public class PadController
 			else if(mPadNames[i].Contains( mPADS[8] )) readSHIELDPAD( i );
 			else if(mPadNames[i].Contains( mPADS[9] )) readXBOX360( i );
 			else if(mPadNames[i].Contains( mPADS[10] )) readGENERIC( i );
-			else if(mPadNames[i].Contains( mPADS[11] )) readRemote( i );
+			else if(mPadNames[i].Equals( mPADS[11] )) readRemote( i );
 			else {readGENERIC( i ); filterAnalogs( i );}
 		}
 	}

@@ -142,34 +142,66 @@ public class MenuTests : Stage
 		Assert.Equal(Color.green, markers[2].renderer.material.color);
 		Assert.Equal(4 - 10, camera.position.z, 3);
 
-		Pad("1_Y axis");
-		Pad("joystick 1 button 0");
-		Assert.Equal("0-1", GameWorldLevel.currentWorldLevel);
-		Assert.False(markers[1].collider.enabled, "the tutorial takes the marker's input");
-		Assert.Contains("OK", GUI.drawn);
-
 		Pad("1_X axis", -1);
 		Assert.Equal("SettingsButton", GUI.GetNameOfFocusedControl());
-		Assert.Equal(Color.yellow, markers[1].renderer.material.color);
+		Assert.Equal(Color.yellow, markers[2].renderer.material.color);
 		Pad("joystick 1 button 0");
 		Assert.Contains("Music", GUI.drawn);
 		NoExceptions();
 	}
 
 	[Fact]
-	public void TheQuitDialogQuitsOnYesAndClosesOnNo()
+	public void APadPicksALevelClosesItsTutorialAndStartsTheLevel()
 	{
+		Input.joystickNames = new[] { "XBOX 360 For Windows" };
+		SavePlayer("0", "0", "0-1", "0");
 		Menu();
+		Host.Run(0.22f);
 
+		Pad("joystick 1 button 0");
+		Assert.Equal("0-1", GameWorldLevel.currentWorldLevel);
+		Assert.False(markers[1].collider.enabled, "the tutorial takes the marker's input");
+		Assert.Contains("OK", GUI.drawn);
+		Pad("1_X axis", -1);
+		Assert.NotEqual("SettingsButton", GUI.GetNameOfFocusedControl());
+
+		Pad("joystick 1 button 1");
+		Assert.True(markers[1].collider.enabled);
+		Assert.DoesNotContain("OK", GUI.drawn);
+		Pad("joystick 1 button 0");
+
+		Assert.Equal(LoaderData.Scenes.GAME, LoaderData.scenesToLoad);
+		Assert.Equal(2, Host.scenes.Count(s => s == "LoadingScene"));
+		NoExceptions();
+	}
+
+	private static void Escape()
+	{
 		Input.SetKey(KeyCode.Escape, true);
 		Host.Frame();
 		Input.SetKey(KeyCode.Escape, false);
+	}
+
+	[Fact]
+	public void TheQuitDialogQuitsOnYesAndClosesOnNoByMouseOrPad()
+	{
+		Input.joystickNames = new[] { "Gamepad" };
+		Menu();
+
+		Escape();
 		Assert.Contains("Yes", GUI.drawn);
 		Assert.False(cameraPan.enabled);
 		Press("OK");
 		Host.Frame();
 		Assert.DoesNotContain("Yes", GUI.drawn);
 		Assert.True(cameraPan.enabled);
+
+		Escape();
+		Pad("joystick 1 button 0");
+		Assert.DoesNotContain("Yes", GUI.drawn);
+		Assert.True(cameraPan.enabled);
+		Host.MouseDown(markers[0].gameObject);
+		Assert.Equal("0-0", GameWorldLevel.currentWorldLevel);
 		Assert.False(Host.quit);
 
 		Press("QuitButton");
@@ -178,7 +210,7 @@ public class MenuTests : Stage
 	}
 
 	[Fact]
-	public void ControllerHelpShowsWithAPadAndClosesByOkAOrEscape()
+	public void ControllerHelpOpensByItsButtonOrThePadAndClosesByOkAOrEscape()
 	{
 		Input.joystickNames = new[] { "Gamepad" };
 		Menu();
@@ -190,14 +222,16 @@ public class MenuTests : Stage
 		Host.Frame();
 		Assert.Equal(0, Count("OK"));
 
-		Press("ControllerHelpButton");
+		Host.Run(0.22f);
+		Pad("1_X axis", -1);
+		Pad("1_X axis", -1);
+		Pad("joystick 1 button 0");
+		Assert.Equal(1, Count("OK"));
 		Pad("joystick 1 button 0");
 		Assert.Equal(0, Count("OK"));
 
 		Press("ControllerHelpButton");
-		Input.SetKey(KeyCode.Escape, true);
-		Host.Frame();
-		Input.SetKey(KeyCode.Escape, false);
+		Escape();
 		Host.Frame();
 		Host.Frame();
 		Assert.Equal(0, Count("OK"));

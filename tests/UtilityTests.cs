@@ -268,6 +268,21 @@ public class UtilityTests : Stage
 		Assert.Equal(1, pad.PadCount());
 	}
 
+	[Fact]
+	public void PadsPastFourAreLeftOutAndAnUnlistedPadIsReadAsGenericWithFilteredAnalogs()
+	{
+		Input.joystickNames = new[] { "Moga Pro", "Gamepad", "Gamepad", "Gamepad", "Gamepad" };
+		PadController pad = new PadController();
+		pad.Start();
+
+		Input.SetButton("joystick 1 button 1", true);
+		Input.SetAxis("1_5th axis", 0.1f);
+		pad.Update();
+
+		Assert.True(pad.isDown(0, ControllerButtons.BUTB));
+		Assert.Equal(0, pad.getAnalog(0, ControllerAnalogs.LEFTX));
+	}
+
 	private static IEnumerator Step(List<string> steps, string name, object wait)
 	{
 		yield return wait;

@@ -219,6 +219,7 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
 
 		public static float Clamp(float value, float min, float max)

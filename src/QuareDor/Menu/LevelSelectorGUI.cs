@@ -307,6 +307,8 @@ namespace QuareDor.Menu
 
                     if (this.quitOptionNum == 1)
                     {
+                        this.toggleColliders(true);
+                        this.cameraMovingScript.enabled = true;
                         this.quitWanted = false;
                     }
                 }
@@ -395,6 +397,8 @@ namespace QuareDor.Menu
                     if (this.focusControlOption == 1)
                     {
                         this.showControllerHelp = true;
+                        // Read again, so the help's own check does not take the press that opened it.
+                        this.padC.Update();
                     }
 
                     if (this.focusControlOption == 2)

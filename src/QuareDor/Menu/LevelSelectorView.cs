@@ -8,7 +8,8 @@ namespace QuareDor.Menu
     /// <summary>
     /// A level marker on the menu map. Markers sort by world * 10 + level; a marker is unlocked up to
     /// the level the player has reached. Clicking an unlocked marker selects its level and shows a Play
-    /// popup that loads the game through the loading scene.
+    /// popup that loads the game through the loading scene; clicking it again while Play shows, as the
+    /// pad does, plays too.
     /// </summary>
     public class LevelSelectorView : View, IComparable<LevelSelectorView>
     {
@@ -41,6 +42,12 @@ namespace QuareDor.Menu
                 return;
             }
 
+            if (this.popupShown)
+            {
+                this.Play();
+                return;
+            }
+
             GameWorldLevel.currentWorldLevel = this.world + "-" + this.level;
             this.popupShown = true;
         }
@@ -64,9 +71,14 @@ namespace QuareDor.Menu
         {
             if (this.popupShown && GUI.Button(new Rect(Screen.width * 0.6f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f), "Play"))
             {
-                LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
-                Application.LoadLevel("LoadingScene");
+                this.Play();
             }
+        }
+
+        private void Play()
+        {
+            LoaderData.scenesToLoad = LoaderData.Scenes.GAME;
+            Application.LoadLevel("LoadingScene");
         }
     }
 }
