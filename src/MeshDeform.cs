@@ -17,9 +17,9 @@ public class MeshDeform : MonoBehaviour {
 		Mesh mesh = filter.mesh;
 		
 		Vector3[] vertices = mesh.vertices;
-		Vector3 localPoint = transform.InverseTransformPoint(collision.contacts[0].point);
+		Vector3 localPoint = collision.collider.transform.InverseTransformPoint(collision.contacts[0].point);
 		float forceMagnitude = relativeVelocity.magnitude;
-		Vector3 localForce = transform.InverseTransformDirection(-collision.contacts[0].normal);
+		Vector3 localForce = collision.collider.transform.InverseTransformDirection(-collision.contacts[0].normal);
 
 		for (int i = 0; i < vertices.Length; i++) {
 			// compute how strong the vertex should be displaced

@@ -6,16 +6,22 @@ using QuareDor.Game;
 using QuareDor.Main;
 using strange.extensions.injector.impl;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GameTests : Stage
 {
 	private InjectionBinder game;
 
-	/// <summary>The game scene over the started game, after the menu picked the level: a camera, GameRoot and the waypoint view under it.</summary>
 	private void PlayLevel(string worldLevel)
 	{
 		StartMain();
+		GameScene(worldLevel);
+	}
+
+	/// <summary>The game scene over the started game, after the menu picked the level: a camera, GameRoot and the waypoint view under it.</summary>
+	private void GameScene(string worldLevel)
+	{
 		GameWorldLevel.currentWorldLevel = worldLevel;
 		GameObject camera = new GameObject("GameCamera");
 		camera.tag = "MainCamera";
@@ -81,6 +87,9 @@ public class GameTests : Stage
 		HealthBar healthBar = enemy.GetComponentInChildren<HealthBar>();
 		Assert.Equal(5, healthBar.HP);
 		Assert.False(healthBar.transform.GetChild(0).gameObject.activeSelf);
+		healthBar.AddDamage();
+		Assert.Same(healthBar.transform.GetChild(0).GetComponent<Slider>(), healthBar.slider);
+		Assert.Equal(0.2f, healthBar.slider.value);
 		Host.DrawGizmos();
 		Assert.Equal(12, Gizmos.spheres.Count);
 		NoExceptions();
@@ -176,7 +185,22 @@ public class GameTests : Stage
 	}
 
 	[Fact]
-	public void RestartRebuildsTheLevelWithPooledObjectsBackAndQuitTearsItDown()
+	public void AGameAfterOneLeftPausedRunsItsGameTime()
+	{
+		PlayLevel("0-0");
+		Main.GetInstance<GlobalPauseGameSignal>().Dispatch();
+		Application.LoadLevel("LoadingScene");
+		Host.Frame();
+
+		GameScene("0-0");
+		game.GetInstance<CreateWaypointAtPositionSignal>().Dispatch(new Vector3(1, 0, 1));
+		Host.Run(1.1f);
+
+		Assert.Contains(new Vector3(1, 0, 1), Waypoints());
+	}
+
+	[Fact]
+	public void RestartFromPauseRebuildsTheLevelRunningWithPooledObjectsBackAndQuitTearsItDown()
 	{
 		PlayLevel("0-0");
 		CreateExplosionSignal explode = game.GetInstance<CreateExplosionSignal>();
@@ -184,6 +208,7 @@ public class GameTests : Stage
 		GameObject explosion = ActiveExplosions().Single();
 		Transform oldLevel = Holder(GameElement.LEVEL_HOLDER).GetChild(0);
 
+		Main.GetInstance<GlobalPauseGameSignal>().Dispatch();
 		Main.GetInstance<GlobalRestartGameSignal>().Dispatch(Main.GetInstance<IGameModel>().loadedLevelPath);
 		Host.Frame();
 
@@ -194,6 +219,10 @@ public class GameTests : Stage
 		Assert.False(explosion.activeSelf);
 		explode.Dispatch(new Vector3(2, 0, 2), true);
 		Assert.Same(explosion, ActiveExplosions().Single());
+		game.GetInstance<CreateWaypointAtPositionSignal>().Dispatch(new Vector3(1, 0, 1));
+		Host.Run(1.1f);
+		Assert.True(Holder(GameElement.LEVEL_HOLDER).GetChild(0).FindChildrenByTag("Bomb").Single().GetComponent<BombView>().armed);
+		Assert.Contains(new Vector3(1, 0, 1), Waypoints());
 
 		Main.GetInstance<GlobalQuitToMenuSignal>().Dispatch();
 		Host.Frame();

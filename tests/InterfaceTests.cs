@@ -186,6 +186,7 @@ public class InterfaceTests : Stage
 		GameObject button = new GameObject(name);
 		button.transform.parent = parent.transform;
 		button.AddComponent<MeshRenderer>();
+		button.AddComponent<Collider>();
 		buttons[name] = button.AddComponent<TouchButtonView>();
 		return buttons[name];
 	}
@@ -259,6 +260,23 @@ public class InterfaceTests : Stage
 		Assert.Equal(new[] { "bomb", "bomb", "camera" }, heard);
 		Assert.False(controls.specialsPanel.gameObject.activeSelf);
 		NoExceptions();
+	}
+
+	[Fact]
+	public void ATapPressesAnEnabledTouchButtonAsItLiftsAndADisabledOneIgnoresIt()
+	{
+		TouchControls();
+		controls.shieldSelector.pressedSignal.AddListener(() => heard.Add("shield selector"));
+
+		Host.MouseDown(controls.plantBombButton.gameObject);
+		Assert.Empty(heard);
+		Host.MouseUp(controls.plantBombButton.gameObject);
+		Host.MouseDown(controls.shieldSelector.gameObject);
+		Host.MouseUp(controls.shieldSelector.gameObject);
+		Host.MouseDown(controls.pauseButton.gameObject);
+		Host.MouseUp(controls.pauseButton.gameObject);
+
+		Assert.Equal(new[] { "bomb", "pause", "PAUSE_MENU" }, heard);
 	}
 
 	[Fact]

@@ -95,14 +95,16 @@ public class UtilityTests : Stage
 		MeshDeform deform = new GameObject("Box").AddComponent<MeshDeform>();
 		deform.relativeVelocity = new Vector3(0, 0, 2);
 		GameObject wall = new GameObject("Wall");
+		wall.transform.position = new Vector3(11, 0, 0);
+		wall.transform.LookAt(new Vector3(11, 0, -1), Vector3.up);
 		Mesh mesh = new Mesh();
 		mesh.vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 1), new Vector3(0, 0, 5) };
 		wall.AddComponent<MeshFilter>().mesh = mesh;
 		Collider collider = wall.AddComponent<Collider>();
 
-		deform.SendMessage("OnCollisionEnter", new Collision(collider, new ContactPoint(Vector3.zero, Vector3.forward)));
+		deform.SendMessage("OnCollisionEnter", new Collision(collider, new ContactPoint(new Vector3(11, 0, 0), Vector3.forward)));
 
-		Assert.Equal(new[] { new Vector3(0, 0, -1), new Vector3(0, 0, 0.5f), new Vector3(0, 0, 5) }, mesh.vertices);
+		Assert.Equal(new[] { new Vector3(0, 0, 1), new Vector3(0, 0, 1.5f), new Vector3(0, 0, 5) }, mesh.vertices);
 		Host.Run(1);
 		Assert.Equal(new Vector3(0, 0, 2), deform.transform.position);
 		NoExceptions();

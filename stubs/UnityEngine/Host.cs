@@ -105,13 +105,24 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A mouse click on the object: OnMouseDown, when it has an enabled collider.</summary>
+		/// <summary>A mouse click or tap on the object: OnMouseDown, when it has an enabled collider.</summary>
 		public static void MouseDown(GameObject target)
+		{
+			Mouse(target, "OnMouseDown");
+		}
+
+		/// <summary>The click or tap let go over the object: OnMouseUp, when it has an enabled collider.</summary>
+		public static void MouseUp(GameObject target)
+		{
+			Mouse(target, "OnMouseUp");
+		}
+
+		private static void Mouse(GameObject target, string message)
 		{
 			Collider collider = target.collider;
 			if (collider != null && collider.enabled)
 			{
-				target.SendMessage("OnMouseDown");
+				target.SendMessage(message);
 			}
 		}
 

@@ -248,7 +248,9 @@ namespace UnityEngine
 	/// <summary>
 	/// Loads from the Resources folder beside the program: path.txt as a TextAsset, path.png as a blank
 	/// Texture2D, path.prefab as a placeholder prefab. A prefab file has a line an object,
-	/// "childPath: Type, Type", the empty path being the root. The same object comes back each time.
+	/// "childPath: Type, Type", the empty path being the root; "Type(field=childPath)" sets the field to
+	/// the component of the field's type on that object of the prefab. The same object comes back each
+	/// time.
 	/// </summary>
 	public static class Resources
 	{
@@ -291,29 +293,48 @@ namespace UnityEngine
 			loaded.Clear();
 		}
 
+		/// <summary>The links are set once every line has made its objects and components.</summary>
 		private static GameObject Prefab(string name, string[] lines)
 		{
 			GameObject root = new GameObject(name, true);
+			List<Action> links = new List<Action>();
 			foreach (string line in lines.Where(l => l.Contains(":")))
 			{
 				string[] parts = line.Split(':');
-				GameObject target = root;
-				foreach (string childName in parts[0].Split('/').Where(p => p.Trim().Length > 0))
-				{
-					Transform child = target.transform.Find(childName.Trim());
-					if ((object)child == null)
-					{
-						child = new GameObject(childName.Trim(), true).transform;
-						child.parent = target.transform;
-					}
-					target = child.gameObject;
-				}
+				GameObject target = Child(root, parts[0]);
 				foreach (string type in parts[1].Split(',').Select(t => t.Trim()).Where(t => t.Length > 0))
 				{
-					target.AddComponent(ComponentType(type));
+					string[] link = type.Split('(', '=', ')');
+					Component component = target.AddComponent(ComponentType(link[0]));
+					if (link.Length > 1)
+					{
+						System.Reflection.FieldInfo field = component.GetType().GetField(link[1]);
+						links.Add(() => field.SetValue(component, Child(root, link[2]).GetComponent(field.FieldType.Name)));
+					}
 				}
 			}
+			foreach (Action link in links)
+			{
+				link();
+			}
 			return root;
+		}
+
+		/// <summary>The object at the path of child names below the root, made where missing.</summary>
+		private static GameObject Child(GameObject root, string path)
+		{
+			GameObject target = root;
+			foreach (string childName in path.Split('/').Where(p => p.Trim().Length > 0))
+			{
+				Transform child = target.transform.Find(childName.Trim());
+				if ((object)child == null)
+				{
+					child = new GameObject(childName.Trim(), true).transform;
+					child.parent = target.transform;
+				}
+				target = child.gameObject;
+			}
+			return target;
 		}
 
 		private static Type ComponentType(string name)

@@ -47,10 +47,10 @@ namespace QuareDor.Game
 			// MEDIATION
 			mediationBinder.Bind<WaypointNetworkView>().To<WaypointNetworkMediator>();
 
-			// COMMANDS
-			commandBinder.Bind<StartSignal>().To<GameStartCommand>();
+			// COMMANDS: a game starts and restarts unpaused, whatever pause the last one was left in
+			commandBinder.Bind<StartSignal>().To<GameUnpausedCommand>().To<GameStartCommand>();
 			commandBinder.Bind<GlobalStartGameSignal>().To<LoadLevelCommand>();
-			commandBinder.Bind<GlobalRestartGameSignal>().To<DestroyLevelCommand>().To<LoadLevelCommand>();
+			commandBinder.Bind<GlobalRestartGameSignal>().To<GameUnpausedCommand>().To<DestroyLevelCommand>().To<LoadLevelCommand>();
 			commandBinder.Bind<GlobalQuitToMenuSignal>().To<DestroyLevelCommand>();
 			commandBinder.Bind<GlobalPauseGameSignal>().To<GamePausedCommand>();
 			commandBinder.Bind<GlobalUnpauseGameSignal>().To<GameUnpausedCommand>();

@@ -6,7 +6,8 @@ namespace QuareDor.UI
 {
 	/// <summary>
 	/// An on-screen button. A press that ends dispatches pressedSignal; a panel button (type 2) opens or
-	/// closes its panel, and a selector (type 1 with a button) makes its button the one to use.
+	/// closes its panel, and a selector (type 1 with a button) makes its button the one to use. A tap or
+	/// click on its collider presses it while it is enabled.
 	/// </summary>
 	public class TouchButtonView : View
 	{
@@ -43,6 +44,19 @@ namespace QuareDor.UI
 				selectButtonAsActive((TouchButtonView)target);
 			}
 			pressedSignal.Dispatch();
+		}
+
+		private void OnMouseDown()
+		{
+			if (enabled)
+			{
+				PressBegan();
+			}
+		}
+
+		private void OnMouseUp()
+		{
+			PressEnded();
 		}
 
 		public void selectButtonAsActive(TouchButtonView button)
