@@ -124,6 +124,26 @@ public class MenuTests : Stage
 	}
 
 	[Fact]
+	public void AMarkerClickedAgainAfterAnotherWasPickedPicksItsLevelBeforeItPlays()
+	{
+		SavePlayer("0", "0", "0-4", "0");
+		Menu();
+
+		foreach (int marker in new[] { 1, 0, 1 })
+		{
+			Host.MouseDown(markers[marker].gameObject);
+			Host.Frame();
+		}
+		Assert.Equal("0-1", GameWorldLevel.currentWorldLevel);
+		Assert.Single(Host.scenes, "LoadingScene");
+
+		Host.MouseDown(markers[1].gameObject);
+		Assert.Equal(2, Host.scenes.Count(s => s == "LoadingScene"));
+		Assert.Equal("0-1", GameWorldLevel.currentWorldLevel);
+		NoExceptions();
+	}
+
+	[Fact]
 	public void APadMovesFocusStepsMarkersUpToTheReachedOneAndTheCameraFollows()
 	{
 		Input.joystickNames = new[] { "XBOX 360 For Windows" };

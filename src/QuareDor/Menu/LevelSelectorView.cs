@@ -8,8 +8,8 @@ namespace QuareDor.Menu
     /// <summary>
     /// A level marker on the menu map. Markers sort by world * 10 + level; a marker is unlocked up to
     /// the level the player has reached. Clicking an unlocked marker selects its level and shows a Play
-    /// popup that loads the game through the loading scene; clicking it again while Play shows, as the
-    /// pad does, plays too.
+    /// popup that loads the game through the loading scene; clicking it again while its level is the one
+    /// picked and Play shows, as the pad does, plays too.
     /// </summary>
     public class LevelSelectorView : View, IComparable<LevelSelectorView>
     {
@@ -42,13 +42,14 @@ namespace QuareDor.Menu
                 return;
             }
 
-            if (this.popupShown)
+            string picked = this.world + "-" + this.level;
+            if (this.popupShown && GameWorldLevel.currentWorldLevel == picked)
             {
                 this.Play();
                 return;
             }
 
-            GameWorldLevel.currentWorldLevel = this.world + "-" + this.level;
+            GameWorldLevel.currentWorldLevel = picked;
             this.popupShown = true;
         }
 
