@@ -47,12 +47,13 @@ public class PadController
 
 	/// <summary>
 	/// True if the name in slot id contains any listed name as a substring, not only an exact
-	/// match. id must be a valid index into mPadNames.
+	/// match; the empty last entry matches only an empty name, as in the dispatch. id must be a
+	/// valid index into mPadNames.
 	/// </summary>
 	public bool KnownPad(int id){
 		bool tf = false;
 		foreach (string pad in mPADS)
-			if(mPadNames[id].Contains( pad ))
+			if(pad.Length > 0 ? mPadNames[id].Contains( pad ) : mPadNames[id].Equals( pad ))
 				{tf = true;break;}
 		return tf;
 	}

@@ -121,7 +121,8 @@ public class GameCenterManager
 		{
 			if(!IsAchievementComplete(achievementID))
 			{
-				bool success = false;
+				// The platform may answer later; until it does, the report counts as sent.
+				bool? success = null;
 				Social.ReportProgress(achievementID, (double)progressCompleted , result => 
 				{
 					if(result)
@@ -135,7 +136,7 @@ public class GameCenterManager
 					}
 				});
 				
-				return success;
+				return success ?? true;
 			}
 			else
 			{

@@ -82,6 +82,12 @@ public class SmoothMousePan : MonoBehaviour {
 	void Update ()
 	{
 
+		// A release counts even over UI or with something selected, or the camera would go on
+		// panning with the button up.
+		if (Input.GetMouseButtonUp(0)) {
+			mouseButtonPressed = false;
+		}
+
 		// Returning here also skips adding to the history, so the glide pauses while the pointer
 		// is over UI.
 		if (EventSystem.current.IsPointerOverGameObject ())

@@ -235,7 +235,7 @@ public class GameTests : Stage
 	}
 
 	[Fact]
-	public void CustomInputMakesOneTouchOfTheMouseOnWindows()
+	public void CustomInputMakesOneTouchOfTheMouseOnDesktops()
 	{
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		PlayLevel("0-0");
@@ -258,11 +258,17 @@ public class GameTests : Stage
 		Assert.Equal(new Vector2(100, 400), input.GetTouch(0).endedPosition);
 		Host.Frame();
 		Assert.Equal(0, input.touchCount);
+
+		Application.platform = RuntimePlatform.LinuxPlayer;
+		Input.SetMouseButton(0, true);
+		Host.Frame();
+		Assert.Equal(1, input.touchCount);
 	}
 
 	[Fact]
 	public void CustomInputCopiesTheDevicesTouchesElsewhere()
 	{
+		Application.platform = RuntimePlatform.Android;
 		PlayLevel("0-0");
 		ICustomInput input = game.GetInstance<ICustomInput>();
 

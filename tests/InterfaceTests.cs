@@ -303,7 +303,7 @@ public class InterfaceTests : Stage
 		Assert.Equal(new[] { "detonate", "shield" }, heard);
 		Assert.Same(controls.shieldButton, controls.activePowerupButton);
 		Assert.True(controls.tntSelector.enabled);
-		Assert.Equal(new Color(0.3f, 0.3f, 0.3f), controls.tntSelector.renderer.material.color);
+		Assert.Equal(Color.white, controls.tntSelector.renderer.material.color);
 		NoExceptions();
 	}
 }

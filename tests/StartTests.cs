@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GooglePlayGames;
 using OnePF;
 using QuareDor;
@@ -27,6 +28,21 @@ public class StartTests : Stage
 		Host.Frame();
 		Assert.True(main, "MainView keeps the main object across the scene load");
 		NoExceptions();
+	}
+
+	[Fact]
+	public void TheWorldMenuStartsOnlyTheLevelWhoseButtonIsClicked()
+	{
+		MainView view = StartMain().GetComponent<MainView>();
+		List<string> started = new List<string>();
+		view.gameActionSignal.AddListener((button, path) => started.Add(button + " " + path));
+		List<World> worlds = Main.GetInstance<ICommonConfig>().worlds;
+
+		view.RenderWorldMenu(worlds, 0);
+		GUI.Click("Level 2");
+		view.RenderWorldMenu(worlds, 0);
+
+		Assert.Equal(new[] { "START_GAME world01/level02" }, started);
 	}
 
 	[Fact]

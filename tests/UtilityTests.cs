@@ -43,6 +43,13 @@ public class UtilityTests : Stage
 		Assert.InRange(position.x, -75, -20);
 		Assert.InRange(position.z, -5, -4.99f);
 		Assert.Equal(0, position.y);
+
+		EventSystem.current.pointerOverGameObject = true;
+		Input.SetMouseButton(0, false);
+		Host.Frame();
+		EventSystem.current.pointerOverGameObject = false;
+		Host.Run(1);
+		Assert.InRange(pan.transform.position.x, position.x - 20, position.x);
 	}
 
 	[Fact]
@@ -283,6 +290,8 @@ public class UtilityTests : Stage
 
 		Assert.True(pad.isDown(0, ControllerButtons.BUTB));
 		Assert.Equal(0, pad.getAnalog(0, ControllerAnalogs.LEFTX));
+		Assert.False(pad.KnownPad(0));
+		Assert.True(pad.KnownPad(1));
 	}
 
 	private static IEnumerator Step(List<string> steps, string name, object wait)

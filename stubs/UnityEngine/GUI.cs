@@ -1,6 +1,7 @@
 // Engine stand-in (not Unity): immediate-mode GUI without drawing. Each frame it records the text (or,
 // without text, the image name) of every label and button, and a button or toggle reports a click
-// that the host asked for by the control's text or by its control name. Gizmos record the spheres.
+// that the host asked for by the control's text or by its control name; a scroll view ended without being
+// begun throws. Gizmos record the spheres.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -149,6 +150,7 @@ namespace UnityEngine
 
 		internal static void BeginFrame()
 		{
+			GUILayout.scrollViews = 0;
 			drawn.Clear();
 			nextControlName = null;
 		}
@@ -189,8 +191,20 @@ namespace UnityEngine
 		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
 		public static void FlexibleSpace() { }
-		public static Vector2 BeginScrollView(Vector2 scrollPosition) { return scrollPosition; }
-		public static void EndScrollView() { }
+		/// <summary>Scroll views begun and not yet ended; a frame starts with none.</summary>
+		internal static int scrollViews;
+
+		public static Vector2 BeginScrollView(Vector2 scrollPosition) { scrollViews++; return scrollPosition; }
+
+		/// <summary>Ending a scroll view that was not begun throws, as the engine's layout stack does.</summary>
+		public static void EndScrollView()
+		{
+			if (scrollViews == 0)
+			{
+				throw new System.InvalidOperationException("EndScrollView without BeginScrollView");
+			}
+			scrollViews--;
+		}
 	}
 
 	public static class Gizmos

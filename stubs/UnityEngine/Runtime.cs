@@ -169,6 +169,9 @@ namespace UnityEngine
 		WindowsPlayer,
 		WindowsWebPlayer,
 		WindowsEditor,
+		OSXEditor,
+		OSXPlayer,
+		OSXWebPlayer,
 		IPhonePlayer,
 		Android,
 		LinuxPlayer

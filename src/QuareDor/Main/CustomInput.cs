@@ -76,8 +76,8 @@ namespace QuareDor.Main
 
 			} else {
 
-		        // The mouse path is used only on the Windows platforms listed below; every other
-		        // platform, the editor on other systems included, reads touches.
+		        // The mouse path is used only on the desktop platforms listed below, editors
+		        // included; every other platform reads touches.
 		        if ( Input.GetMouseButton(0) )
 		        {                    
 		            touch[0].position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
@@ -113,8 +113,8 @@ namespace QuareDor.Main
 		            touch[0].endedPosition = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
 		            touch[0].distance = Vector2.Distance(touch[0].position, touch[0].beganPosition);
 		            touch[0].distanceRelative = touch[0].distance / Screen.height;
-		            // Sign is the reverse of the held-button delta: last minus current.
-		            touch[0].deltaPosition = lastMousePosition - touch[0].position;
+		            // Same sign as the held-button delta: current minus last.
+		            touch[0].deltaPosition = touch[0].position - lastMousePosition;
 		            touch[0].touchTime += Time.deltaTime;
 		        } else if(touch[0].phase == TouchPhase.Ended && touch[0].fingerId != -1) {
 		        	Reset();
@@ -127,7 +127,11 @@ namespace QuareDor.Main
             bool returnValue = true;
 			if (Application.platform == RuntimePlatform.WindowsEditor ||
 				Application.platform == RuntimePlatform.WindowsPlayer ||
-				Application.platform == RuntimePlatform.WindowsWebPlayer) {
+				Application.platform == RuntimePlatform.WindowsWebPlayer ||
+				Application.platform == RuntimePlatform.OSXEditor ||
+				Application.platform == RuntimePlatform.OSXPlayer ||
+				Application.platform == RuntimePlatform.OSXWebPlayer ||
+				Application.platform == RuntimePlatform.LinuxPlayer) {
                 returnValue = false;
             }
             return returnValue;

@@ -40,6 +40,7 @@ namespace QuareDor.Main
 		private ScreenState state = ScreenState.GAME;
 
 		List< World > worlds = new List<World>();
+		Vector2 scrollPosition;
 
 		public bgm bgm;
 
@@ -61,13 +62,17 @@ namespace QuareDor.Main
 
 		public void RenderWorldMenu(List< World > worlds, int id)
 		{
+			scrollPosition = GUILayout.BeginScrollView(scrollPosition);
 			foreach (World world in worlds)
 			{
 				foreach (Level level in world.levels)
 				{
-					// Sends one START_GAME per level, every one carrying the same folder and id
-					// path, for example "world1/3".
-					gameActionSignal.Dispatch(PushButton.START_GAME, world.folder + "/" + id);
+					// A button per level; its click sends START_GAME with the level's folder and
+					// file path, for example "world01/level02".
+					if (GUILayout.Button(level.name))
+					{
+						gameActionSignal.Dispatch(PushButton.START_GAME, world.folder + "/" + level.file);
+					}
 				}
 			}
 			GUILayout.EndScrollView();

@@ -172,9 +172,9 @@ namespace QuareDor.UI
 				shieldSelector.selectButtonAsActive(shieldButton);
 				activePowerupButton = shieldButton;
 			}
-			// Unlike the other selectors, TNT is neither brightened nor made the active powerup
-			// here.
+			// Unlike the other selectors, TNT is not made the active powerup here.
 			if(playerModel.hasTNT && !tntSelector.enabled){
+				tntSelector.transform.renderer.material.color = brighter;
 				tntSelector.enabled = true;
 				tntSelector.selectButtonAsActive(tntButton);
 			}

@@ -42,9 +42,6 @@ namespace QuareDor.UI
 
 		private bool everyplayRecording =false;
 
-		/// <summary>
-		/// The gameStatusSignal listener added here is not removed in OnRemove.
-		/// </summary>
 		public override void OnRegister()
 		{
 			view.SetWorlds(commonConfig.worlds);
@@ -80,6 +77,7 @@ namespace QuareDor.UI
 		{
 			view.gameActionSignal.RemoveListener(OnGameAction);
 			changeUIStateSignal.RemoveListener(OnChangeUIState);
+			gameStatusSignal.RemoveListener(OnItemCount);
 		}
 
 		private void OnGameAction(UIView.PushButton button, object obj)
