@@ -194,9 +194,7 @@ namespace QuareDor.Menu
             GUISizer.BeginGUI(this.referenceWidth, this.referenceHeight, false);
             this.cameraMovingScript = Camera.main.GetComponent<SmoothMousePan>();
 
-            LevelSelectorView[] lsv;
-            lsv = FindObjectsOfType<LevelSelectorView>();
-            this.levelSelectorMarkers = new List<LevelSelectorView>(lsv);
+            this.levelSelectorMarkers = new List<LevelSelectorView>(FindObjectsOfType<LevelSelectorView>());
             // Sort uses LevelSelectorView's own ordering. The flat index computed below assumes
             // this order matches world * 10 + level.
             this.levelSelectorMarkers.Sort();
@@ -361,10 +359,10 @@ namespace QuareDor.Menu
                         this.setGold(10000);
                         this.setDiamonds(100);
                         string guid = this.crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
-                        string valud = this.crypt.Encrypt("1");
-                        SqliteDatabase alphabet = new SqliteDatabase("config.db");
-                        string query = "UPDATE `player` SET 'giftUsed' = '" + EscapeSql(valud) + "' WHERE guid = '" + EscapeSql(guid) + "'";
-                        alphabet.ExecuteNonQuery(query);
+                        string giftUsed = this.crypt.Encrypt("1");
+                        SqliteDatabase sqlDB = new SqliteDatabase("config.db");
+                        string query = "UPDATE `player` SET 'giftUsed' = '" + EscapeSql(giftUsed) + "' WHERE guid = '" + EscapeSql(guid) + "'";
+                        sqlDB.ExecuteNonQuery(query);
                         this.enableGift = false;
                         this.focusControlOption = -5;
                     }
@@ -382,9 +380,9 @@ namespace QuareDor.Menu
                     if (this.focusControlOption == -1)
                     {
                         GamesServicesManager.Instance.SignOut();
-                        SqliteDatabase alphabet = new SqliteDatabase("config.db");
+                        SqliteDatabase sqlDB = new SqliteDatabase("config.db");
                         string query = "UPDATE 'settings' SET gamesAutoSign = 0";
-                        alphabet.ExecuteNonQuery(query);
+                        sqlDB.ExecuteNonQuery(query);
                         this.gamesServicesOpen = false;
                         this.focusControlOption = -5;
                     }
@@ -757,9 +755,9 @@ namespace QuareDor.Menu
                 if (GUILayout.Button("Sign out", GUILayout.Width(this.sidebarRect.width * 0.8f), GUILayout.Height(this.sidebarRect.height * 0.1f)))
                 {
                     GamesServicesManager.Instance.SignOut();
-                    SqliteDatabase alphabet = new SqliteDatabase("config.db");
+                    SqliteDatabase sqlDB = new SqliteDatabase("config.db");
                     string query = "UPDATE 'settings' SET gamesAutoSign = 0";
-                    alphabet.ExecuteNonQuery(query);
+                    sqlDB.ExecuteNonQuery(query);
                     this.gamesServicesOpen = false;
                 }
 
@@ -800,10 +798,10 @@ namespace QuareDor.Menu
                         this.setGold(10000);
                         this.setDiamonds(100);
                         string guid = this.crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
-                        string valud = this.crypt.Encrypt("1");
-                        SqliteDatabase alphabet = new SqliteDatabase("config.db");
-                        string query = "UPDATE `player` SET 'giftUsed' = '" + EscapeSql(valud) + "' WHERE guid = '" + EscapeSql(guid) + "'";
-                        alphabet.ExecuteNonQuery(query);
+                        string giftUsed = this.crypt.Encrypt("1");
+                        SqliteDatabase sqlDB = new SqliteDatabase("config.db");
+                        string query = "UPDATE `player` SET 'giftUsed' = '" + EscapeSql(giftUsed) + "' WHERE guid = '" + EscapeSql(guid) + "'";
+                        sqlDB.ExecuteNonQuery(query);
                         this.enableGift = false;
                         // Focus moves off the gift only if it was there, because the gift control
                         // disappears.
@@ -1244,7 +1242,6 @@ namespace QuareDor.Menu
             int l = int.Parse(WorldLevelExtractor.getWorldLevel(1, GameWorldLevel.currentWorldLevel));
             string path = "worlds/" + this.commonConfig.worlds[w].folder + "/" + this.commonConfig.worlds[w].levels[l].file;
             TextAsset text = Resources.Load(path) as TextAsset;
-            AnoCrypt crypt = new AnoCrypt();
             string encrypted = text.text;
             // Level files are stored encrypted and must be decrypted before they are parsed as
             // JSON.
@@ -1302,9 +1299,9 @@ namespace QuareDor.Menu
             // An amount of 0 means reset to zero, not add zero. Any other value is added to the
             // current balance, and the new total is stored encrypted.
             this.commonConfig.playerGold = amount == 0 ? 0 : this.commonConfig.playerGold + amount;
-            SqliteDatabase alphabet = new SqliteDatabase("config.db");
+            SqliteDatabase sqlDB = new SqliteDatabase("config.db");
             string query = "UPDATE 'player' SET gold='" + EscapeSql(this.crypt.Encrypt(this.commonConfig.playerGold.ToString())) + "' WHERE guid = '" + EscapeSql(guid) + "'";
-            DataTable table = alphabet.ExecuteQuery(query);
+            sqlDB.ExecuteQuery(query);
         }
 
         private void setDiamonds(int amount)
@@ -1312,17 +1309,17 @@ namespace QuareDor.Menu
             string guid = this.crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
             // Works the same way as setGold: 0 resets the balance and any other amount is added.
             this.commonConfig.playerDiamonds = amount == 0 ? 0 : this.commonConfig.playerDiamonds + amount;
-            SqliteDatabase alphabet = new SqliteDatabase("config.db");
+            SqliteDatabase sqlDB = new SqliteDatabase("config.db");
             string query = "UPDATE 'player' SET diamond='" + EscapeSql(this.crypt.Encrypt(this.commonConfig.playerDiamonds.ToString())) + "' WHERE guid = '" + EscapeSql(guid) + "'";
-            DataTable table = alphabet.ExecuteQuery(query);
+            sqlDB.ExecuteQuery(query);
         }
 
         private void setLevel(string level)
         {
             string guid = this.crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
-            SqliteDatabase alphabet = new SqliteDatabase("config.db");
+            SqliteDatabase sqlDB = new SqliteDatabase("config.db");
             string query = "UPDATE 'player' SET level_completed='" + EscapeSql(this.crypt.Encrypt(level)) + "' WHERE guid = '" + EscapeSql(guid) + "'";
-            alphabet.ExecuteNonQuery(query);
+            sqlDB.ExecuteNonQuery(query);
         }
 
         private static string EscapeSql(string value)
@@ -1449,9 +1446,9 @@ namespace QuareDor.Menu
                 if (title.Contains("5.0"))
                 {
                     string guid = this.crypt.Encrypt(SystemInfo.deviceUniqueIdentifier);
-                    SqliteDatabase alphabet = new SqliteDatabase("config.db");
+                    SqliteDatabase sqlDB = new SqliteDatabase("config.db");
                     string query = "SELECT * FROM 'player' WHERE guid = '" + EscapeSql(guid) + "'";
-                    DataTable table = alphabet.ExecuteQuery(query);
+                    DataTable table = sqlDB.ExecuteQuery(query);
                     if (table.Rows.Count > 0)
                     {
                         foreach (DataRow row in table.Rows)
