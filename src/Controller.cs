@@ -51,11 +51,11 @@ public class PadController
 	/// valid index into mPadNames.
 	/// </summary>
 	public bool KnownPad(int id){
-		bool tf = false;
+		bool known = false;
 		foreach (string pad in mPADS)
 			if(pad.Length > 0 ? mPadNames[id].Contains( pad ) : mPadNames[id].Equals( pad ))
-				{tf = true;break;}
-		return tf;
+				{known = true;break;}
+		return known;
 	}
 
 	//Remembers the names of all controllers that have been connected
@@ -156,110 +156,110 @@ public class PadController
 	void readXBOX360(int id){	//nothing tested!!!
 		// Unity joystick names count from 1, so slot 0 reads "joystick 1" and axes "1_X axis".
 		// Each such axis name must exist in the Input Manager, or GetAxis fails.
-		string dummy = (id + 1).ToString();
-		mPadData[id].butX = Input.GetButton("joystick "+dummy+" button 2") ? true : false;
-		mPadData[id].butY = Input.GetButton("joystick "+dummy+" button 3") ? true : false;
-		mPadData[id].butA = Input.GetButton("joystick "+dummy+" button 0") ? true : false;
-		mPadData[id].butB = Input.GetButton("joystick "+dummy+" button 1") ? true : false;
+		string joystickNumber = (id + 1).ToString();
+		mPadData[id].butX = Input.GetButton("joystick "+joystickNumber+" button 2") ? true : false;
+		mPadData[id].butY = Input.GetButton("joystick "+joystickNumber+" button 3") ? true : false;
+		mPadData[id].butA = Input.GetButton("joystick "+joystickNumber+" button 0") ? true : false;
+		mPadData[id].butB = Input.GetButton("joystick "+joystickNumber+" button 1") ? true : false;
 		
-		mPadData[id].leftTop = Input.GetButton("joystick "+dummy+" button 4") ? true : false;
-		mPadData[id].rightTop = Input.GetButton("joystick "+dummy+" button 5") ? true : false;
+		mPadData[id].leftTop = Input.GetButton("joystick "+joystickNumber+" button 4") ? true : false;
+		mPadData[id].rightTop = Input.GetButton("joystick "+joystickNumber+" button 5") ? true : false;
 		
-		mPadData[id].leftAsDown = Input.GetButton("joystick "+dummy+" button 8") ? true : false;
-		mPadData[id].rightAsDown = Input.GetButton("joystick "+dummy+" button 9") ? true : false;
+		mPadData[id].leftAsDown = Input.GetButton("joystick "+joystickNumber+" button 8") ? true : false;
+		mPadData[id].rightAsDown = Input.GetButton("joystick "+joystickNumber+" button 9") ? true : false;
 		
-		mPadData[id].leftStickX = Input.GetAxis(dummy+"_X axis");
-		mPadData[id].leftStickY = Input.GetAxis(dummy+"_Y axis");
-		mPadData[id].rightStickX = Input.GetAxis(dummy+"_4th axis");
-		mPadData[id].rightStickY = Input.GetAxis(dummy+"_5th axis");
+		mPadData[id].leftStickX = Input.GetAxis(joystickNumber+"_X axis");
+		mPadData[id].leftStickY = Input.GetAxis(joystickNumber+"_Y axis");
+		mPadData[id].rightStickX = Input.GetAxis(joystickNumber+"_4th axis");
+		mPadData[id].rightStickY = Input.GetAxis(joystickNumber+"_5th axis");
 		
-		float dx = Input.GetAxis(dummy+"_6th axis");
+		float dx = Input.GetAxis(joystickNumber+"_6th axis");
 		mPadData[id].left = dx<0 ? true:false;
 		mPadData[id].right = dx>0 ? true:false;
-		float dy = Input.GetAxis(dummy+"_7th axis");
+		float dy = Input.GetAxis(joystickNumber+"_7th axis");
 		// On this layout the vertical pad axis is positive for up. The SHIELD reader uses the
 		// opposite sign.
 		mPadData[id].up = dy>0 ? true:false;
 		mPadData[id].down = dy<0 ? true:false;
 		
-		mPadData[id].leftTrigger = Input.GetAxis(dummy+"_9th axis");
-		mPadData[id].rightTrigger = Input.GetAxis(dummy+"_10th axis");
+		mPadData[id].leftTrigger = Input.GetAxis(joystickNumber+"_9th axis");
+		mPadData[id].rightTrigger = Input.GetAxis(joystickNumber+"_10th axis");
 
-		mPadData[id].pause = Input.GetButton("joystick "+dummy+" button 7") ? true : false;
+		mPadData[id].pause = Input.GetButton("joystick "+joystickNumber+" button 7") ? true : false;
 	}
 	
 	void readSHIELDPAD(int id){
-		string dummy = (id + 1).ToString();
-		mPadData[id].butX = Input.GetButton("joystick "+dummy+" button 2") ? true : false;
-		mPadData[id].butY = Input.GetButton("joystick "+dummy+" button 3") ? true : false;
-		mPadData[id].butA = Input.GetButton("joystick "+dummy+" button 0") ? true : false;
-		mPadData[id].butB = Input.GetButton("joystick "+dummy+" button 1") ? true : false;
+		string joystickNumber = (id + 1).ToString();
+		mPadData[id].butX = Input.GetButton("joystick "+joystickNumber+" button 2") ? true : false;
+		mPadData[id].butY = Input.GetButton("joystick "+joystickNumber+" button 3") ? true : false;
+		mPadData[id].butA = Input.GetButton("joystick "+joystickNumber+" button 0") ? true : false;
+		mPadData[id].butB = Input.GetButton("joystick "+joystickNumber+" button 1") ? true : false;
 
-		mPadData[id].leftTop = Input.GetButton("joystick "+dummy+" button 4") ? true : false;
-		mPadData[id].rightTop = Input.GetButton("joystick "+dummy+" button 5") ? true : false;
+		mPadData[id].leftTop = Input.GetButton("joystick "+joystickNumber+" button 4") ? true : false;
+		mPadData[id].rightTop = Input.GetButton("joystick "+joystickNumber+" button 5") ? true : false;
 
-		mPadData[id].leftAsDown = Input.GetButton("joystick "+dummy+" button 8") ? true : false;
-		mPadData[id].rightAsDown = Input.GetButton("joystick "+dummy+" button 9") ? true : false;
+		mPadData[id].leftAsDown = Input.GetButton("joystick "+joystickNumber+" button 8") ? true : false;
+		mPadData[id].rightAsDown = Input.GetButton("joystick "+joystickNumber+" button 9") ? true : false;
 
-		mPadData[id].leftStickX = Input.GetAxis(dummy+"_X axis");
-		mPadData[id].leftStickY = Input.GetAxis(dummy+"_Y axis");
-		mPadData[id].rightStickX = Input.GetAxis(dummy+"_3rd axis");	//not 5th
-		mPadData[id].rightStickY = Input.GetAxis(dummy+"_4th axis");	//not 6th
+		mPadData[id].leftStickX = Input.GetAxis(joystickNumber+"_X axis");
+		mPadData[id].leftStickY = Input.GetAxis(joystickNumber+"_Y axis");
+		mPadData[id].rightStickX = Input.GetAxis(joystickNumber+"_3rd axis");	//not 5th
+		mPadData[id].rightStickY = Input.GetAxis(joystickNumber+"_4th axis");	//not 6th
 		
-		float dx = Input.GetAxis(dummy+"_5th axis");
+		float dx = Input.GetAxis(joystickNumber+"_5th axis");
 		mPadData[id].left = dx<0 ? true:false;
 		mPadData[id].right = dx>0 ? true:false;
-		float dy = Input.GetAxis(dummy+"_6th axis");
+		float dy = Input.GetAxis(joystickNumber+"_6th axis");
 		// Up is the negative direction here, the reverse of readXBOX360.
 		mPadData[id].up = dy<0 ? true:false;
 		mPadData[id].down = dy>0 ? true:false;
 
 		// The left trigger is on the 13th axis and the right on the 12th, the reverse of their
 		// number order.
-		mPadData[id].leftTrigger = Input.GetAxis(dummy+"_13th axis");
-		mPadData[id].rightTrigger = Input.GetAxis(dummy+"_12th axis");
+		mPadData[id].leftTrigger = Input.GetAxis(joystickNumber+"_13th axis");
+		mPadData[id].rightTrigger = Input.GetAxis(joystickNumber+"_12th axis");
 
-		mPadData[id].pause = Input.GetButton("joystick "+dummy+" button 10") ? true : false;
+		mPadData[id].pause = Input.GetButton("joystick "+joystickNumber+" button 10") ? true : false;
 	}
 
 	void readGENERIC(int id){
-		string dummy = (id + 1).ToString();
-		mPadData[id].butX = Input.GetButton("joystick "+dummy+" button 2") ? true : false;
-		mPadData[id].butY = Input.GetButton("joystick "+dummy+" button 3") ? true : false;
-		mPadData[id].butA = Input.GetButton("joystick "+dummy+" button 0") ? true : false;
-		mPadData[id].butB = Input.GetButton("joystick "+dummy+" button 1") ? true : false;
+		string joystickNumber = (id + 1).ToString();
+		mPadData[id].butX = Input.GetButton("joystick "+joystickNumber+" button 2") ? true : false;
+		mPadData[id].butY = Input.GetButton("joystick "+joystickNumber+" button 3") ? true : false;
+		mPadData[id].butA = Input.GetButton("joystick "+joystickNumber+" button 0") ? true : false;
+		mPadData[id].butB = Input.GetButton("joystick "+joystickNumber+" button 1") ? true : false;
 		
-		mPadData[id].leftTop = Input.GetButton("joystick "+dummy+" button 4") ? true : false;
-		mPadData[id].rightTop = Input.GetButton("joystick "+dummy+" button 5") ? true : false;
+		mPadData[id].leftTop = Input.GetButton("joystick "+joystickNumber+" button 4") ? true : false;
+		mPadData[id].rightTop = Input.GetButton("joystick "+joystickNumber+" button 5") ? true : false;
 		
-		mPadData[id].leftAsDown = Input.GetButton("joystick "+dummy+" button 8") ? true : false;
-		mPadData[id].rightAsDown = Input.GetButton("joystick "+dummy+" button 9") ? true : false;
+		mPadData[id].leftAsDown = Input.GetButton("joystick "+joystickNumber+" button 8") ? true : false;
+		mPadData[id].rightAsDown = Input.GetButton("joystick "+joystickNumber+" button 9") ? true : false;
 		
 		// On this layout the left stick is on axes 5 and 6. The X and Y axes drive the directional
 		// pad below.
-		mPadData[id].leftStickX = Input.GetAxis(dummy+"_5th axis");
-		mPadData[id].leftStickY = Input.GetAxis(dummy+"_6th axis");
-		mPadData[id].rightStickX = Input.GetAxis(dummy+"_3rd axis");
-		mPadData[id].rightStickY = Input.GetAxis(dummy+"_4th axis");
+		mPadData[id].leftStickX = Input.GetAxis(joystickNumber+"_5th axis");
+		mPadData[id].leftStickY = Input.GetAxis(joystickNumber+"_6th axis");
+		mPadData[id].rightStickX = Input.GetAxis(joystickNumber+"_3rd axis");
+		mPadData[id].rightStickY = Input.GetAxis(joystickNumber+"_4th axis");
 		
-		float dx = Input.GetAxis(dummy+"_X axis");
+		float dx = Input.GetAxis(joystickNumber+"_X axis");
 		// The pad direction needs the axis past 0.8. Example: -0.5 sets neither left nor right,
 		// and -0.9 sets left.
 		mPadData[id].left = dx<-0.8f ? true:false;
 		mPadData[id].right = dx>0.8f ? true:false;
-		float dy = Input.GetAxis(dummy+"_Y axis");
+		float dy = Input.GetAxis(joystickNumber+"_Y axis");
 		mPadData[id].up = dy<-0.8f ? true:false;
 		mPadData[id].down = dy>0.8f ? true:false;
 
-		mPadData[id].leftTrigger = Input.GetAxis(dummy+"_7th axis");
-		mPadData[id].rightTrigger = Input.GetAxis(dummy+"_8th axis");
+		mPadData[id].leftTrigger = Input.GetAxis(joystickNumber+"_7th axis");
+		mPadData[id].rightTrigger = Input.GetAxis(joystickNumber+"_8th axis");
 
-		mPadData[id].pause = Input.GetButton("joystick "+dummy+" button 10") ? true : false;
+		mPadData[id].pause = Input.GetButton("joystick "+joystickNumber+" button 10") ? true : false;
 	}
 
 	void readRemote(int id){
-		string dummy = (id + 1).ToString();
-		mPadData[id].butA = Input.GetButton("joystick "+dummy+" button 0") ? true : false;
+		string joystickNumber = (id + 1).ToString();
+		mPadData[id].butA = Input.GetButton("joystick "+joystickNumber+" button 0") ? true : false;
 		
 		// These buttons come from keyboard number keys, not from the joystick. Every slot read as
 		// a remote sees the same keys.
@@ -269,15 +269,15 @@ public class PadController
 		mPadData[id].leftTop = Input.GetKey (KeyCode.Alpha7) ? true : false;
 		mPadData[id].rightTop = Input.GetKey (KeyCode.Alpha9) ? true : false;
 		
-		mPadData[id].leftStickX = Input.GetAxis(dummy+"_5th axis");	//barely used
-		mPadData[id].leftStickY = Input.GetAxis(dummy+"_6th axis");	//barely used
+		mPadData[id].leftStickX = Input.GetAxis(joystickNumber+"_5th axis");	//barely used
+		mPadData[id].leftStickY = Input.GetAxis(joystickNumber+"_6th axis");	//barely used
 		
 		// The directional pad reads the same axes as the left stick above, so both move together.
-		float dx = Input.GetAxis(dummy+"_5th axis");
+		float dx = Input.GetAxis(joystickNumber+"_5th axis");
 		mPadData[id].left = dx<-0.8f ? true:false;
 		mPadData[id].right = dx>0.8f ? true:false;
 		
-		float dy = Input.GetAxis(dummy+"_6th axis");
+		float dy = Input.GetAxis(joystickNumber+"_6th axis");
 		mPadData[id].up = dy<-0.8f ? true:false;		//Does not works with left and right
 		mPadData[id].down = dy>0.8f ? true:false;
 	}
@@ -287,30 +287,30 @@ public class PadController
 	/// layout rather than raw input.
 	/// </summary>
 	string DebugPadData(int id){
-		string dummy = " ";
-		dummy += "X:" + (isDown(id, ControllerButtons.BUTX) ? "1":"0");
-		dummy += " Y:" + (isDown(id, ControllerButtons.BUTY) ? "1":"0");
-		dummy += " A:" + (isDown(id, ControllerButtons.BUTA) ? "1":"0");
-		dummy += " B:" + (isDown(id, ControllerButtons.BUTB) ? "1":"0");
-		dummy += " L: " + (isDown(id, ControllerButtons.LEFT) ? "1":"0");
-		dummy += " R:" + (isDown(id, ControllerButtons.RIGHT) ? "1":"0");
-		dummy += " U:" + (isDown(id, ControllerButtons.UP) ? "1":"0");
-		dummy += " D:" + (isDown(id, ControllerButtons.DOWN) ? "1":"0");
-		dummy += " LT:" + (isDown(id, ControllerButtons.LEFTTOP) ? "1":"0");
-		dummy += " RT:" + (isDown(id, ControllerButtons.RIGHTTOP) ? "1":"0");
-		dummy += " LAS:" + (isDown(id, ControllerButtons.LAS_BUTTON) ? "1":"0");
-		dummy += " RAS:" + (isDown(id, ControllerButtons.RAS_BUTTON) ? "1":"0");
-		dummy += " Pause:" + (isDown(id, ControllerButtons.PAUSE) ? "1":"0");
-		dummy += "\n";
-		dummy += "LX:" + getAnalog(id, ControllerAnalogs.LEFTX).ToString();
-		dummy += " LY:" + getAnalog(id, ControllerAnalogs.LEFTY).ToString();
-		dummy += " RX:" + getAnalog(id, ControllerAnalogs.RIGHTX).ToString();
-		dummy += " RY:" + getAnalog(id, ControllerAnalogs.RIGHTY).ToString();
-		dummy += " LTRIG:" + getAnalog(id, ControllerAnalogs.LEFTTRIGGER).ToString();
-		dummy += " RTRIG:" + getAnalog(id, ControllerAnalogs.RIGHTTRIGGER).ToString();
-		dummy += "\n\n";
+		string text = " ";
+		text += "X:" + (isDown(id, ControllerButtons.BUTX) ? "1":"0");
+		text += " Y:" + (isDown(id, ControllerButtons.BUTY) ? "1":"0");
+		text += " A:" + (isDown(id, ControllerButtons.BUTA) ? "1":"0");
+		text += " B:" + (isDown(id, ControllerButtons.BUTB) ? "1":"0");
+		text += " L: " + (isDown(id, ControllerButtons.LEFT) ? "1":"0");
+		text += " R:" + (isDown(id, ControllerButtons.RIGHT) ? "1":"0");
+		text += " U:" + (isDown(id, ControllerButtons.UP) ? "1":"0");
+		text += " D:" + (isDown(id, ControllerButtons.DOWN) ? "1":"0");
+		text += " LT:" + (isDown(id, ControllerButtons.LEFTTOP) ? "1":"0");
+		text += " RT:" + (isDown(id, ControllerButtons.RIGHTTOP) ? "1":"0");
+		text += " LAS:" + (isDown(id, ControllerButtons.LAS_BUTTON) ? "1":"0");
+		text += " RAS:" + (isDown(id, ControllerButtons.RAS_BUTTON) ? "1":"0");
+		text += " Pause:" + (isDown(id, ControllerButtons.PAUSE) ? "1":"0");
+		text += "\n";
+		text += "LX:" + getAnalog(id, ControllerAnalogs.LEFTX).ToString();
+		text += " LY:" + getAnalog(id, ControllerAnalogs.LEFTY).ToString();
+		text += " RX:" + getAnalog(id, ControllerAnalogs.RIGHTX).ToString();
+		text += " RY:" + getAnalog(id, ControllerAnalogs.RIGHTY).ToString();
+		text += " LTRIG:" + getAnalog(id, ControllerAnalogs.LEFTTRIGGER).ToString();
+		text += " RTRIG:" + getAnalog(id, ControllerAnalogs.RIGHTTRIGGER).ToString();
+		text += "\n\n";
 
-		return dummy;
+		return text;
 	}
 
 	/// <summary>
@@ -318,45 +318,45 @@ public class PadController
 	/// can be read off by pressing its controls.
 	/// </summary>
 	string DebugPadUnknown(int id){
-		string dummy = (id + 1).ToString();
-		string dummy2 = " ";
-		dummy2 += " but0:" + (Input.GetButton("joystick "+dummy+" button 0") ? "1":"0");
-		dummy2 += " but1:" + (Input.GetButton("joystick "+dummy+" button 1") ? "1":"0");
-		dummy2 += " but2:" + (Input.GetButton ("joystick " + dummy + " button 2") ? "1" : "0");
-		dummy2 += " but3:" + (Input.GetButton ("joystick " + dummy + " button 3") ? "1" : "0");
-		dummy2 += " but4:" + (Input.GetButton ("joystick " + dummy + " button 4") ? "1" : "0");
-		dummy2 += " but5:" + (Input.GetButton ("joystick " + dummy + " button 5") ? "1" : "0");
-		dummy2 += " but6:" + (Input.GetButton ("joystick " + dummy + " button 6") ? "1" : "0");
-		dummy2 += " but7:" + (Input.GetButton ("joystick " + dummy + " button 7") ? "1" : "0");
-		dummy2 += " but8:" + (Input.GetButton ("joystick " + dummy + " button 8") ? "1" : "0");
-		dummy2 += " but9:" + (Input.GetButton ("joystick " + dummy + " button 9") ? "1" : "0");
-		dummy2 += " but10:" + (Input.GetButton ("joystick " + dummy + " button 10") ? "1" : "0");
-		dummy2 += " but11:" + (Input.GetButton ("joystick " + dummy + " button 11") ? "1" : "0");
-		dummy2 += " but12:" + (Input.GetButton ("joystick " + dummy + " button 12") ? "1" : "0");
-		dummy2 += " but13:" + (Input.GetButton ("joystick " + dummy + " button 13") ? "1" : "0");
-		dummy2 += " but14:" + (Input.GetButton ("joystick " + dummy + " button 14") ? "1" : "0");
-		dummy2 += " but15:" + (Input.GetButton ("joystick " + dummy + " button 15") ? "1" : "0");
-		dummy2 += " but16:" + (Input.GetButton ("joystick " + dummy + " button 16") ? "1" : "0");
-		dummy2 += " but17:" + (Input.GetButton ("joystick " + dummy + " button 17") ? "1" : "0");
-		dummy2 += " but18:" + (Input.GetButton ("joystick " + dummy + " button 18") ? "1" : "0");
-		dummy2 += " but19:" + (Input.GetButton ("joystick " + dummy + " button 19") ? "1" : "0");
-		dummy2 += "\n";
-		dummy2 += " X axis:" + Input.GetAxis(dummy+"_X axis");
-		dummy2 += " Y axis:" + Input.GetAxis(dummy+"_Y axis");
-		dummy2 += " 3rd axis:" + Input.GetAxis(dummy+"_3rd axis");
-		dummy2 += " 4th axis:" + Input.GetAxis(dummy+"_4th axis");
-		dummy2 += " 5th axis:" + Input.GetAxis(dummy+"_5th axis");
-		dummy2 += " 6th axis:" + Input.GetAxis(dummy+"_6th axis");
-		dummy2 += " 7th axis:" + Input.GetAxis(dummy+"_7th axis");
-		dummy2 += " 8th axis:" + Input.GetAxis(dummy+"_8th axis");
-		dummy2 += " 9th axis:" + Input.GetAxis(dummy+"_9th axis");
-		dummy2 += "10th axis:" + Input.GetAxis(dummy+"_10th axis");
-		dummy2 += "11th axis:" + Input.GetAxis(dummy+"_11th axis");
-		dummy2 += "12th axis:" + Input.GetAxis(dummy+"_12th axis");
-		dummy2 += "13th axis:" + Input.GetAxis(dummy+"_13th axis");
-		dummy2 += "\n\n";
+		string joystickNumber = (id + 1).ToString();
+		string text = " ";
+		text += " but0:" + (Input.GetButton("joystick "+joystickNumber+" button 0") ? "1":"0");
+		text += " but1:" + (Input.GetButton("joystick "+joystickNumber+" button 1") ? "1":"0");
+		text += " but2:" + (Input.GetButton ("joystick " + joystickNumber + " button 2") ? "1" : "0");
+		text += " but3:" + (Input.GetButton ("joystick " + joystickNumber + " button 3") ? "1" : "0");
+		text += " but4:" + (Input.GetButton ("joystick " + joystickNumber + " button 4") ? "1" : "0");
+		text += " but5:" + (Input.GetButton ("joystick " + joystickNumber + " button 5") ? "1" : "0");
+		text += " but6:" + (Input.GetButton ("joystick " + joystickNumber + " button 6") ? "1" : "0");
+		text += " but7:" + (Input.GetButton ("joystick " + joystickNumber + " button 7") ? "1" : "0");
+		text += " but8:" + (Input.GetButton ("joystick " + joystickNumber + " button 8") ? "1" : "0");
+		text += " but9:" + (Input.GetButton ("joystick " + joystickNumber + " button 9") ? "1" : "0");
+		text += " but10:" + (Input.GetButton ("joystick " + joystickNumber + " button 10") ? "1" : "0");
+		text += " but11:" + (Input.GetButton ("joystick " + joystickNumber + " button 11") ? "1" : "0");
+		text += " but12:" + (Input.GetButton ("joystick " + joystickNumber + " button 12") ? "1" : "0");
+		text += " but13:" + (Input.GetButton ("joystick " + joystickNumber + " button 13") ? "1" : "0");
+		text += " but14:" + (Input.GetButton ("joystick " + joystickNumber + " button 14") ? "1" : "0");
+		text += " but15:" + (Input.GetButton ("joystick " + joystickNumber + " button 15") ? "1" : "0");
+		text += " but16:" + (Input.GetButton ("joystick " + joystickNumber + " button 16") ? "1" : "0");
+		text += " but17:" + (Input.GetButton ("joystick " + joystickNumber + " button 17") ? "1" : "0");
+		text += " but18:" + (Input.GetButton ("joystick " + joystickNumber + " button 18") ? "1" : "0");
+		text += " but19:" + (Input.GetButton ("joystick " + joystickNumber + " button 19") ? "1" : "0");
+		text += "\n";
+		text += " X axis:" + Input.GetAxis(joystickNumber+"_X axis");
+		text += " Y axis:" + Input.GetAxis(joystickNumber+"_Y axis");
+		text += " 3rd axis:" + Input.GetAxis(joystickNumber+"_3rd axis");
+		text += " 4th axis:" + Input.GetAxis(joystickNumber+"_4th axis");
+		text += " 5th axis:" + Input.GetAxis(joystickNumber+"_5th axis");
+		text += " 6th axis:" + Input.GetAxis(joystickNumber+"_6th axis");
+		text += " 7th axis:" + Input.GetAxis(joystickNumber+"_7th axis");
+		text += " 8th axis:" + Input.GetAxis(joystickNumber+"_8th axis");
+		text += " 9th axis:" + Input.GetAxis(joystickNumber+"_9th axis");
+		text += "10th axis:" + Input.GetAxis(joystickNumber+"_10th axis");
+		text += "11th axis:" + Input.GetAxis(joystickNumber+"_11th axis");
+		text += "12th axis:" + Input.GetAxis(joystickNumber+"_12th axis");
+		text += "13th axis:" + Input.GetAxis(joystickNumber+"_13th axis");
+		text += "\n\n";
 
-		return dummy2;
+		return text;
 	}
 
 	/// <summary>
@@ -364,13 +364,13 @@ public class PadController
 	/// PLAYPAD PRO" is connected.
 	/// </summary>
 	public bool isNameConnected(string name){
-		bool tf = false;
+		bool connected = false;
 		for (int i = 0; i < mActivePadCount; i++) {
 			if(mPadNames[i].Contains( name )) {
-				tf = true;
+				connected = true;
 			}
 		}
-		return tf;
+		return connected;
 	}
 	
 	/// <summary>
@@ -542,14 +542,14 @@ public class PadController
 	/// give 1, and 0.5 and -0.5 cancel to 0.
 	/// </summary>
 	public float getAnalog(ControllerAnalogs c){
-		float t = 0, tt;
+		float sum = 0, clamped;
 		for (int j=0 ; j < mActivePadCount ; j++) 
-			t += getAnalog(j, c);
-		tt = t;
-		if(t < -1)
-			tt = -1;
-		if(t > 1)
-			tt = 1;
-		return tt;
+			sum += getAnalog(j, c);
+		clamped = sum;
+		if(sum < -1)
+			clamped = -1;
+		if(sum > 1)
+			clamped = 1;
+		return clamped;
 	}
 }
