@@ -291,10 +291,10 @@ public class SmoothMousePan : MonoBehaviour {
 				movAverageX = moveX;
 			}
 
-			float curclampedX = Mathf.Clamp(transform.position.x + movAverageX, minimumX, maximumX);
-			float clampedY = transform.position.y;
-			float clampedZ = transform.position.z;
-			transform.position = Vector3.SmoothDamp(transform.position, new Vector3(curclampedX, clampedY, clampedZ), ref velocity, 0.02f, Mathf.Infinity, Time.deltaTime);
+			float clampedX = Mathf.Clamp(transform.position.x + movAverageX, minimumX, maximumX);
+			float curY = transform.position.y;
+			float curZ = transform.position.z;
+			transform.position = Vector3.SmoothDamp(transform.position, new Vector3(clampedX, curY, curZ), ref velocity, 0.02f, Mathf.Infinity, Time.deltaTime);
 
 		} else
 		{	// Uses only the Y axis
@@ -360,10 +360,10 @@ public class SmoothMousePan : MonoBehaviour {
 				movAverageY = moveY;
 			}
 			
-			float clampedX = transform.position.x;
-			float clampedY = transform.position.y;
-			float curclampedZ = Mathf.Clamp(transform.position.z + movAverageY, minimumY, maximumY);
-			transform.position = Vector3.SmoothDamp(transform.position, new Vector3(clampedX, clampedY, curclampedZ), ref velocity, 0.02f, Mathf.Infinity, Time.deltaTime);
+			float curX = transform.position.x;
+			float curY = transform.position.y;
+			float clampedZ = Mathf.Clamp(transform.position.z + movAverageY, minimumY, maximumY);
+			transform.position = Vector3.SmoothDamp(transform.position, new Vector3(curX, curY, clampedZ), ref velocity, 0.02f, Mathf.Infinity, Time.deltaTime);
 		}
 	}
 }
