@@ -123,7 +123,7 @@ public class GameCenterManager
 			{
 				// The platform may answer later; until it does, the report counts as sent.
 				bool? success = null;
-				Social.ReportProgress(achievementID, (double)progressCompleted , result => 
+				Social.ReportProgress(achievementID, progressCompleted , result => 
 				{
 					if(result)
 					{

@@ -148,7 +148,7 @@ public class AnoCrypt {
 
     public static int GetHexVal(char hex)
     {
-        int val = (int)hex;
+        int val = hex;
         return val - (val < 58 ? 48 : 55);
     }
 }
