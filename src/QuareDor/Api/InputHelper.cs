@@ -13,13 +13,7 @@ namespace QuareDor.Api {
 		/// <param name="actualInput">Actual input.</param>
 		/// <param name="gameInputEvent">Game input event.</param>
 		public static Int32 AddInput(Int32 actualInput, GameInputEvent gameInputEvent) {
-			
-			Int32 actInput;
-
-			actInput = actualInput;
-			actInput = actInput | (Int32)gameInputEvent;
-
-			return actInput;
+			return actualInput | (Int32)gameInputEvent;
 		}
 
 		/// <summary>

@@ -128,10 +128,9 @@ namespace QuareDor.UI
 						GamesServicesManager.Instance.PostScore(Score.score, worldNum+levelNum);
 						view.SetType(PopUpType.LEVEL_COMPLETED);
 						googleAnalytics.LogScreen("Winning Window");
-						string unityAnalyticsEvent = "LevelFinished";
 					// Win and fail both send the same event name and are told apart by the
 					// "Win/Fail/Quit" field.
-					UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(unityAnalyticsEvent, 
+					UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent("LevelFinished", 
 					                        	                       		new System.Collections.Generic.Dictionary<string, object>
 					                                                       		{
 					                        	               		{ "Win/Fail/Quit", "Win" },
@@ -152,8 +151,7 @@ namespace QuareDor.UI
 						break;
 
 					case UIState.LEVEL_FAILED:
-						string unityAnalyticsEvent2 = "LevelFinished";
-					UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent(unityAnalyticsEvent2, 
+					UnityEngine.Cloud.Analytics.UnityAnalytics.CustomEvent("LevelFinished", 
 					                                                       		new System.Collections.Generic.Dictionary<string, object>
 					                                                       		{
 					                        	               		{ "Win/Fail/Quit", "Fail" },
